@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class GameConst
+{
+
+
+    public GameConst()
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+public abstract class SceneState
+{
+    public abstract void OnEnter();
+
+    public abstract void OnExit();
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+/// <summary>
+/// 游戏规则
+/// </summary>
+public class UIGamePlayPanelCtrl : UIControl
+{
+
+}
