@@ -84,7 +84,7 @@ public class UICommonCashADPanel : BasePanel
     {
         // The sub-panel is cloned under this panel's control and centred, and the background is
         // hidden so only the sub-panel shows.
-        UICommonSubCashCtrl mShowUISubPanel = Instantiate(mCtrl.subPanel, mCtrl.transform);
+        UICommonSubCashCtrl mShowUISubPanel = GameObject.Instantiate(mCtrl.subPanel, mCtrl.transform);
         mCtrl.bgObj.SetActive(false);
         mShowUISubPanel.SetActiveEx(true);
         mShowUISubPanel.transform.localPosition = Vector3.zero;

@@ -84,7 +84,7 @@ public class UIPhysicalPanel : BasePanel
                     // Keeps the shared user.time_end in step with the display, so a later
                     // InitScreen resumes from the remaining seconds instead of the server value.
                     SingletonTemplate<NetDataManager>.Instance.user.time_end--;
-                    m_Ctrl.tmpTime.text = (--endtime).ConvertTime();
+                    m_Ctrl.tmpTime.text = StringUtil.ConvertTime(--endtime);
                 }).StartScheduler().SetComplate(() =>
                 {
                     // When the countdown ends, one stamina point is added locally and shown, with

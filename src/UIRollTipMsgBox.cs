@@ -44,7 +44,7 @@ public class UIRollTipMsgBox : BasePanel
     {
 
 
-        UIFlapScreenCtrl item = Instantiate(m_Ctrl.flapScreenCtrl, m_Ctrl.transform);
+        UIFlapScreenCtrl item = GameObject.Instantiate(m_Ctrl.flapScreenCtrl, m_Ctrl.transform);
         item.SetActiveEx(true);
         item.transform.localPosition = m_Ctrl.origon.localPosition;
         Vector3 endPos = m_Ctrl.end.localPosition;

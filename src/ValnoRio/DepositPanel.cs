@@ -34,7 +34,7 @@ namespace ValnoRio
 
         public void RequsetBed()
         {
-            Single<CoroutineMgr>.Instance.StartCoroutine(net.Msg.EWorkType.UI,
+            Single<CoroutineMgr>.Instance.StartCoroutine(EWorkType.UI,
                                                             NetTools.HttpGetConnect<User>
                                                             ("/new_phrase/game_idiom/user_profile", (User msg) =>
                                                             {

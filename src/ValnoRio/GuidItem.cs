@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using TMPro;
 using UnityEngine.EventSystems;
-using ndk.gfw;
 
 namespace ValnoRio
 {

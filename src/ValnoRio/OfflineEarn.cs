@@ -4,7 +4,7 @@ using ValnoRio;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using static ValnoRio.GuideNetCenter;
+using static GuideNetCenter;
 
 namespace ValnoRio
 {

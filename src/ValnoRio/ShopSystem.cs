@@ -67,7 +67,7 @@ namespace ValnoRio
                 for (int i = msg.data.Length, j = 0; j < i; j++)
                 {
                     ShopData data = msg.data[j];
-                    GameObject slot = Instantiate(mCtrl.shopItem.gameObject);
+                    GameObject slot = GameObject.Instantiate(mCtrl.shopItem.gameObject);
                     slot.transform.SetParent(mCtrl.parent, false);
                     slot.transform.localScale = Vector3.one;
                     slot.transform.localPosition = Vector3.zero;

@@ -62,7 +62,7 @@ namespace ValnoRio
                     for (int i = 0; i < ListCount; i++)
                     {
                         int taskID = getTask.data[i].task_id;//拿到任务的id号
-                        GameObject prefab = Instantiate(mCtrl.prefab);//拿到第一个任务预制体
+                        GameObject prefab = GameObject.Instantiate(mCtrl.prefab);//拿到第一个任务预制体
                         prefab.transform.SetParent(mCtrl.parent, false);//放到盒子里
                         prefab.transform.localPosition = Vector3.zero;//调整位置
                         prefab.GetComponent<UpGradeMove>().UpMove(taskID, this);//调整文本以及spotID
