@@ -65,7 +65,7 @@ public abstract class BasePanel
     public T CreateSubPanel<T>(UISubControl subControl) where T : SubPanel
     {
         // T needs a public constructor that takes a UISubControl, or CreateInstance throws.
-        T t = Activator.CreateInstance(typeof(T), subControl) as T;
+        T t = Activator.CreateInstance(typeof(T), (object)subControl) as T;
         subPanels.Add(t);
         t.OnEnter();
         return t;

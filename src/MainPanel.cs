@@ -251,7 +251,7 @@ public class MainPanel : BasePanel
     {
         for (int i = 0; i < 14; i++)
         {
-            Image Gold = Single<UIMgr>.GetInstance().CreateUI(m_Ctrl.GoldCoinPrefab.gameObject, m_Ctrl.GoldCoinPrefab).GetComponent<Image>();
+            Image Gold = Single<UIMgr>.GetInstance().CreateUI(m_Ctrl.GoldCoinPrefab.gameObject, m_Ctrl.GoldCoinPrefab.parent).GetComponent<Image>();
             GoldPool.Add(Gold);
             Gold.gameObject.SetActive(false);
         }
