@@ -14,7 +14,8 @@ static class Program
     static void Main()
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
-        UnityWebRequest.MessageHandler = new GameServer.GameServerHandler();
+        var start = DateTime.UtcNow;   // the server's clock runs with the simulated time, so `wait` passes for it too
+        UnityWebRequest.MessageHandler = new GameServer.GameServerHandler { Now = () => start.AddSeconds(Time.realtimeSinceStartupAsDouble) };
         var launcher = new GameObject("Launcher");
         launcher.SetActive(false);
         launcher.AddComponent<Launcher>().uimgr = Resources.Load<GameObject>("Prefabs/UIMgr");

@@ -69,9 +69,7 @@ public class EarnExtraEnergy : BasePanel
 
         Single<GuideNetCenter>.Instance.PostUpSpeed(postUpSpeed, msg =>
         {
-            // Post-decrement: a holds the count before this use, so the text shows one more than
-            // remains, e.g. 3 remaining shows 3 while remainCount becomes 2.
-            int a = remainCount--;
+            int a = --remainCount;
             Debug.Log("请求广告回调接受的次数：" + a.ToString());
             Single<EnergySystem>.Instance.UpSpeedProduction();
 

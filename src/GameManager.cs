@@ -192,6 +192,7 @@ public class GameManager : Single<GameManager>
     public override void Init()
     {
         base.Init();
+        EventManager.RegSprotoEvent<UserData>(RespondUserStatus);
     }
 
     public override void UnInit()

@@ -335,6 +335,7 @@ public class IdiomGame : MonoBehaviour
                                     if (!suceessList.Contains(item.Value))
                                     {
                                         suceessList.Add(item.Value);
+                                        EventManager.OnSendCompleteWord.BroadcastMessage(IdiomWordsList.Count, true);//完成一个成语，刷新红包进度
                                         // The level passes when the number of solved idioms equals
                                         // the number of idioms on the board.
                                         if (suceessList.Count == IdiomWordsList.Count)

@@ -384,8 +384,8 @@ public class MainPanel : BasePanel
         _gold.transform.DOPath(path, 1f, PathType.CatmullRom, PathMode.Full3D, 10);
         _gold.DOFade(0, 1.2f).OnComplete(() =>
         {
-            NormalThrowGold();
             _gold.gameObject.SetActive(false);
+            NormalThrowGold();
         });
     }
 

@@ -28,9 +28,7 @@ public class RedPacketRainIUI : MonoBehaviour
     {
         CanCreateRedPacket = false;
         Distance = InitDistance;
-        // A listener is added each time the packet is enabled, so reusing a packet adds ScoreUp
-        // again.
-        button.onClick.AddListener(ScoreUp);
+        button.AddListener(ScoreUp);
     }
     // Update is called once per frame
     void Update()
@@ -65,6 +63,7 @@ public class RedPacketRainIUI : MonoBehaviour
 
     void ScoreUp()
     {
+        EventManager.OnRedPackeGameBeClicked.BroadcastMessage();
         gameObject.SetActive(false);
     }
     void SetFalse()

@@ -87,10 +87,10 @@ public class UIPhysicalPanel : BasePanel
                     m_Ctrl.tmpTime.text = StringUtil.ConvertTime(--endtime);
                 }).StartScheduler().SetComplate(() =>
                 {
-                    // When the countdown ends, one stamina point is added locally and shown, with
-                    // no server call.
+                    // When the countdown ends, one stamina point is added locally and the bar redrawn
+                    // (full at ten), with no server call.
                     SingletonTemplate<NetDataManager>.Instance.user.power_live++;
-                    m_Ctrl.tmpStrength.text = SingletonTemplate<NetDataManager>.Instance.user.power_live.ToString();
+                    InitScreen();
                 });
             }
         }

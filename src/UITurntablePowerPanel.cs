@@ -41,5 +41,6 @@ public class UITurntablePowerPanel : BasePanel
     private void PlayAni()
     {
         Debug.Log("播放获得体力动画");
+        RemoveSelf();
     }
 }

@@ -53,5 +53,6 @@ public class UITurntableRedbag : BasePanel
     private void PlayAni()
     {
         Debug.Log("播放红包动画");
+        RemoveSelf();
     }
 }

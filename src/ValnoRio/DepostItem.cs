@@ -16,7 +16,6 @@ namespace ValnoRio
         {
             // One post object serves the button, so a click sends whatever index the latest
             // SetData wrote.
-            post = new PostDepositData();
             getRebBtn[1].onClick.AddListener(() =>
             {
                 Single<NormalNetCenter>.Instance.PostDeposit(post, (PostDeposit msg) =>

@@ -9,7 +9,6 @@ namespace ValnoRio
     {
         public FreeUpLevel() : base(new UIType("Prefabs/UI/GuideSys/Panel/FreeUplevel"))
         {
-            mCtrl = ctrl as UIFreeUpLevelCtrl;
         }
         public UIFreeUpLevelCtrl mCtrl;
         public float UpRat = 0.3f;
@@ -30,6 +29,7 @@ namespace ValnoRio
         public override void OnEnter()
         {
             base.OnEnter();
+            mCtrl = ctrl as UIFreeUpLevelCtrl;
             Init();
         }
         public void FreeUp(int lvele, GuidItem item, double spend)

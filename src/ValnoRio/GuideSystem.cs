@@ -217,7 +217,7 @@ namespace ValnoRio
                       IsUpspeed = false;
                       mCtrl.upspeedIma.gameObject.SetActive(false);
                       mCtrl.upseedTextJiaSu.text = "加速";
-                      Single<EnergySystem>.Instance.ReturnADUpSpeedCount();
+                      Single<EnergySystem>.Instance.ReturnSecond();
                   }
                   else
                   {
@@ -299,9 +299,7 @@ namespace ValnoRio
                     else
                         curPlayerGuideLevel.id = id;
                     var tt = GameObject.Instantiate(mCtrl.guidItem.gameObject);
-                    // The same GuideData instance is passed to every bought item, so the next
-                    // purchase writes its id into the object the earlier item got.
-                    tt.GetComponent<GuidItem>().GetData(curPlayerGuideLevel);
+                    tt.GetComponent<GuidItem>().GetData(new GuideData { id = curPlayerGuideLevel.id });
                     tt.transform.SetParent(curSlot.transform, false);
                     tt.transform.localPosition = Vector3.zero;
                     GetSlotArray();

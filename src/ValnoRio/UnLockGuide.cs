@@ -42,7 +42,7 @@ namespace ValnoRio
             // The placeholders here are filled with the constant 1.
             mCtrl.fenHong.text = string.Format("离{0}级分红使者，还差{1}级，昨天分红使者收益{2}/个",1,1,1);
             mCtrl.redBagReward.text = string.Format("恭喜获得{0}红包卷",Single<EnergySystem>.Instance.redBagCount);
-            image.sprite = Single<UIMGR>.Instance.GetSprites(guideSystem.MaxLevel);
+            mCtrl.image.sprite = Single<UIMGR>.Instance.GetSprites(guideSystem.MaxLevel);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the risk-control / sign-in / ad SDK's entry class com.example.HGRiskControlSystemCenter.
-// Every call succeeds at once and answers through the game's proxy by the callback's method name.
+// Every call is kept in Calls and printed; it succeeds at once and answers through the game's proxy
+// by the callback's method name.
 // One tourist account per run; it reports real_name_authenticated once authentication succeeded.
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -24,6 +25,7 @@ namespace Android
         static void Log(string method, params object[] args)
         {
             lock (Calls) Calls.Add((method, args));
+            Debug.Log($"SDK {method}({string.Join(", ", args)})");
         }
 
         static void Answer(AndroidJavaProxy callBack, string method, params object[] args) => callBack?.Invoke(method, args);

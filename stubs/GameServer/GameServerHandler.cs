@@ -41,14 +41,15 @@ namespace GameServer
         public int NextLiveTime => lives >= 10 ? 0 : LifeSeconds - (int)(Now() - LivesSince).TotalSeconds;
 
         // The server's tables.
-        public const int LifeSeconds = 1200, TopLevel = 12, FreeLives = 5;
-        public static double Price(int level) => 100 * Math.Pow(2, level - 1);
-        public static double Production(int level) => level < 1 || level > TopLevel ? 0 : 5 * Math.Pow(2, level - 1); // per 3 s
+        public const int LifeSeconds = 1200, TopLevel = 11, FreeLives = 5;   // servant levels 1..11 as the game's Data/GuideJson
+        static readonly double[] Prices = { 0, 100, 250, 600, 1500, 3600, 9000, 22000, 54000, 130000, 320000, 800000 };
+        public static double Price(int level) => Prices[Math.Clamp(level, 0, TopLevel)];
+        public static double Production(int level) => level < 1 || level > TopLevel ? 0 : 3 * Math.Pow(2, level - 1); // per 3 s
         public static int Unlock(int level) => level == 1 ? 1 : level + 4;   // highest level that opens the shop card
         public static int LevelReward(int level) => 50 * level;
         public static int IndustryUnlock(int id) => 2 * id;               // industries 1..5
-        public static int IndustryProduction(int id) => 20 * id;          // per second once upgraded
-        public static int TaskLevel(int id) => 2 * id;                     // tasks 1..6
+        public static int IndustryProduction(int id) => 20 * id;          // per second once upgraded (as Data/IndustyJson)
+        public static int TaskLevel(int id) => 2 * id;                     // tasks 1..3 (as Data/TaskJson)
         public static int TaskReward(int id) => 100 * id;
         public static readonly double[] TierCash = { 0.3, 1, 5, 20 };     // cost: 1000 red-packet coupons a yuan
         public static readonly (int type, int num, int weight, string desc)[] Prizes = {
@@ -272,13 +273,13 @@ namespace GameServer
             return Ok(IndustryList());
         }
 
-        IEnumerable<object> TaskList() => Enumerable.Range(1, 6).Select(id => new { task_id = id, servant_level = TaskLevel(id),
+        IEnumerable<object> TaskList() => Enumerable.Range(1, 3).Select(id => new { task_id = id, servant_level = TaskLevel(id),
             recieve_status = TasksClaimed.Contains(id) ? 1 : HighestLevel >= TaskLevel(id) ? 0 : -1 });
 
         object ClaimTask(JObject b)
         {
             int id = (int?)b["task_id"] ?? 0;
-            if (id < 1 || id > 6 || TasksClaimed.Contains(id) || HighestLevel < TaskLevel(id)) throw Fail("task not claimable");
+            if (id < 1 || id > 3 || TasksClaimed.Contains(id) || HighestLevel < TaskLevel(id)) throw Fail("task not claimable");
             TasksClaimed.Add(id);
             GoldIngot += TaskReward(id);
             return Ok(new { reward = TaskReward(id) });

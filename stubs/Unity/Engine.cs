@@ -67,7 +67,12 @@ namespace UnityEngine
         internal static void Clear() => down = false;
     }
 
-    public static class GUIUtility { public static string systemCopyBuffer = ""; }
+    /// <summary>The clipboard; a copy is printed, as OpenURL is.</summary>
+    public static class GUIUtility
+    {
+        static string copied = "";
+        public static string systemCopyBuffer { get => copied; set => Debug.Log("systemCopyBuffer " + (copied = value)); }
+    }
 
     /// <summary>An orthographic camera: world units to screen pixels around the camera's position.</summary>
     public class Camera : Behaviour

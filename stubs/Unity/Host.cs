@@ -24,10 +24,12 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { if (!SceneObjects.Contains(go)) SceneObjects.Add(go); }
 
-        /// <summary>Runs one frame: due coroutines, Start/Update, tweens, then destroys and scene loads.</summary>
+        /// <summary>Runs one frame: Start of new behaviours (before coroutines, as Unity), due coroutines, Update, tweens, then destroys and scene loads.</summary>
         public static void Frame()
         {
             Time.Advance(FrameLength);
+            foreach (var mb in SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+                if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Lifecycle.Call(mb, "Start"); }
             foreach (var co in coroutines.ToList())
             {
                 if (co.finished) continue;
@@ -35,13 +37,7 @@ namespace UnityEngine
                 if (co.Due()) Step(co);
             }
             coroutines.RemoveAll(c => c.finished);
-            var behaviours = SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
-            foreach (var mb in behaviours.Where(b => !b.started && b.isActiveAndEnabled && !b.destroyed))
-            {
-                mb.started = true;
-                Lifecycle.Call(mb, "Start");
-            }
-            foreach (var mb in behaviours)
+            foreach (var mb in SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Lifecycle.Call(mb, "Update");
             DG.Tweening.DOTween.Tick(Time.deltaTime);
             EndOfFrame();
