@@ -32,18 +32,21 @@ static class Program
             {
                 switch (args[0])
                 {
-                    case "tap":
-                        var target = FindActive(args[1], args.Length > 2 ? int.Parse(args[2]) : 1);
-                        if (target == null || !Host.Tap(target)) Console.WriteLine("nothing to tap: " + args[1]);
+                    case "tap":   // names may hold spaces ("Slot (3)"); a last number picks the Nth match
+                        bool nth = args.Length > 2 && int.TryParse(args[^1], out _);
+                        var name = string.Join(' ', args[1..(nth ? ^1 : ^0)]);
+                        var target = FindActive(name, nth ? int.Parse(args[^1]) : 1);
+                        if (target == null || !Host.Tap(target)) Console.WriteLine("nothing to tap: " + name);
                         Host.Frame();
                         break;
                     case "touch":
                         Host.Touch(new Vector3(Number(args[1]), Number(args[2]), 0));
                         break;
-                    case "drag":
-                        var from = FindActive(args[1], 1);
-                        if (from == null) Console.WriteLine("nothing to drag: " + args[1]);
-                        else Host.Drag(from, FindActive(args[2], 1));
+                    case "drag":   // split where both names are found
+                        var split = Enumerable.Range(2, Math.Max(0, args.Length - 2)).FirstOrDefault(k =>
+                            FindActive(string.Join(' ', args[1..k]), 1) != null && FindActive(string.Join(' ', args[k..]), 1) != null);
+                        if (split == 0) Console.WriteLine("nothing to drag: " + line);
+                        else Host.Drag(FindActive(string.Join(' ', args[1..split]), 1), FindActive(string.Join(' ', args[split..]), 1));
                         Host.Frame();
                         break;
                     case "wait":

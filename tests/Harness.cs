@@ -24,6 +24,7 @@ public abstract class Harness : IDisposable
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         PlayerPrefs.Reload();
         UnityEngine.Networking.UnityWebRequest.MessageHandler = Server;
+        Android.HGRiskControlSystemCenter.RealNameAuthenticated = false;   // each test is a first start
         Application.logMessageReceived += OnLog;
     }
 

@@ -36,7 +36,6 @@ public class ServantScreensTests : Harness
         var gs = Single<PanelMgr>.Instance.GetPanel<GuideSystem>().mCtrl;
         Assert.Same(gs.SpritesOfBG[1], gs.imageHouse.sprite);
         Tap("UpHouse/Close");
-        Host.Frame();
         Assert.Null(Find("IndustPanel"));
         NoErrors();
     }
@@ -60,7 +59,6 @@ public class ServantScreensTests : Harness
         Assert.Equal(new[] { 1 }, Server.Industries);
         Assert.Null(Find("UpHouse"));
         Tap("IndustPanel/Close");
-        Host.Frame();
         Assert.Null(Find("IndustPanel"));
     }
 
@@ -99,7 +97,6 @@ public class ServantScreensTests : Harness
         Assert.Equal(2, Logs.FindAll(l => l == "连接失败:/new_phrase/servant_task").Count);
         Assert.Equal(0, Server.GoldIngot);
         Tap("Task/Close");
-        Host.Frame();
         Assert.Null(Find("Task/List"));
     }
 
@@ -161,11 +158,9 @@ public class ServantScreensTests : Harness
         Tap("UITutorpanel/Super");
         Assert.NotNull(Find("UITurorial_Servant"));
         Tap("UITurorialSuper_Servant/Close");
-        Host.Frame();
         Assert.Null(Find("UITurorialSuper_Servant"));
         Tap("UITurorial_Servant/Close");
         Tap("UITutorpanel/Close");
-        Host.Frame();
         Assert.Null(Find("UITurorial_Servant"));
         Assert.Null(Find("UITutorpanel"));
         NoErrors();
@@ -181,7 +176,7 @@ public class ServantScreensTests : Harness
         Host.Wait(1);
         Assert.Equal("1200", TextOf("Deposit/Remain"));
         Assert.Equal("约<color=#F74D3E>1.2</color>元", TextOf("Deposit/Yuan"));
-        Assert.Equal("消耗<color=#F74D3E>1000</color>红包卷", Find("DepostItem(Clone)/Cost", 2).GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal("消耗<color=#F74D3E>1000</color>红包卷", Text("DepostItem(Clone)/Cost", 2));
         Assert.Equal("0.3", TextOf("DepostItem(Clone)/Cash"));
         Assert.Null(Find("DepostItem(Clone)/Withdraw", 3));    // 5 and 20 yuan cost more than there is
         Assert.NotNull(Find("DepostItem(Clone)/Lack", 2));
@@ -190,7 +185,6 @@ public class ServantScreensTests : Harness
         Assert.Equal(200, Server.GoldIngot);
         Assert.Contains("收到的红包卷数量200", Logs);
         Tap("Deposit/Close");
-        Host.Frame();
         Assert.Null(Find("Deposit"));
         NoErrors();
     }

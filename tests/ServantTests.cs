@@ -18,8 +18,8 @@ public class ServantTests : Harness
         Host.Wait(0.5f);
     }
 
-    static string Level(int slot) => TextOf($"Slot({slot})/GuidItem(Clone)/Level");
-    static void Drag(int slot, string onto) { Host.Drag(Find($"Slot({slot})/GuidItem(Clone)"), Find(onto)); Host.Wait(1); }
+    static string Level(int slot) => TextOf($"Slot ({slot})/GuidItem(Clone)/Level");
+    static void Drag(int slot, string onto) { Host.Drag(Find($"Slot ({slot})/GuidItem(Clone)"), Find(onto)); Host.Wait(1); }
     static double Energy => Single<EnergySystem>.Instance.EnergyCount;
     static string[] Toasts => Host.Roots.SelectMany(r => r.GetComponentsInChildren<TMPro.TMP_Text>()).Where(t => t.transform.parent.name == "FlapScreen(Clone)").Select(t => t.text).ToArray();
     static int[] Slots(params int[] first) => first.Concat(new int[12 - first.Length]).ToArray();
@@ -30,7 +30,7 @@ public class ServantTests : Harness
         Server.Energy = 1234;
         Open(2, 0, 1);
         Assert.Equal("2", Level(0));
-        Assert.Null(Find("Slot(1)/GuidItem(Clone)"));
+        Assert.Null(Find("Slot (1)/GuidItem(Clone)"));
         Assert.Equal("1", Level(2));
         Assert.Equal("1.23K  3/秒", TextOf("QuickBuy/Energy"));
         Assert.Equal("当前等级: <color=#F7D307>Lv1</color> 小厮", TextOf("QuickBuy/Level"));
@@ -91,10 +91,10 @@ public class ServantTests : Harness
     public void DraggingOntoAnEmptySlotMovesOntoAnotherLevelSwapsAndElsewhereReturns()
     {
         Open(1, 2);
-        Drag(0, "Slot(5)");
-        Assert.Null(Find("Slot(0)/GuidItem(Clone)"));
+        Drag(0, "Slot (5)");
+        Assert.Null(Find("Slot (0)/GuidItem(Clone)"));
         Assert.Equal("1", Level(5));
-        Drag(5, "Slot(1)/GuidItem(Clone)");
+        Drag(5, "Slot (1)/GuidItem(Clone)");
         Assert.Equal("1", Level(1));
         Assert.Equal("2", Level(5));
         Drag(1, "GuidSystem/Task");
@@ -107,8 +107,8 @@ public class ServantTests : Harness
     public void MergingTwoOfALevelMakesOneHigherAndANewHighestOpensTheUnlockPopupWhoseAdClaimsTheReward()
     {
         Open(1, 1, 1);
-        Drag(0, "Slot(1)/GuidItem(Clone)");
-        Assert.Null(Find("Slot(0)/GuidItem(Clone)"));
+        Drag(0, "Slot (1)/GuidItem(Clone)");
+        Assert.Null(Find("Slot (0)/GuidItem(Clone)"));
         Assert.Equal("2", Level(1));
         Assert.Equal("1", Level(2));
         Assert.Equal(Slots(0, 2, 1), Server.Slots);
@@ -127,7 +127,7 @@ public class ServantTests : Harness
     public void MergingAtTheTopLevelIsRefused()
     {
         Open(11, 11);
-        Drag(0, "Slot(1)/GuidItem(Clone)");
+        Drag(0, "Slot (1)/GuidItem(Clone)");
         Assert.Contains("当前已经满级", Toasts);
         Assert.Equal("11", Level(0));
         Assert.Equal("11", Level(1));
@@ -138,7 +138,7 @@ public class ServantTests : Harness
     {
         Server.HighestLevel = 4;
         Open(1, 1);
-        Drag(0, "Slot(1)/GuidItem(Clone)");
+        Drag(0, "Slot (1)/GuidItem(Clone)");
         Assert.Equal("Lv.3 杂役", TextOf("FreeUplevel/Lv"));
         Assert.Equal("节省600能量", TextOf("FreeUplevel/Spare"));
         Assert.Equal("Lv.2 书童", TextOf("FreeUplevel/Left"));
@@ -156,7 +156,7 @@ public class ServantTests : Harness
         Server.Energy = 0;
         Open(0, 2);
         Drag(1, "QuickBuy/Buy");
-        Assert.Null(Find("Slot(1)/GuidItem(Clone)"));
+        Assert.Null(Find("Slot (1)/GuidItem(Clone)"));
         Assert.Equal(Slots(), Server.Slots);
         Assert.Equal(250, Server.Energy);
         Assert.Equal(250, Energy);

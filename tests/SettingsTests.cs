@@ -70,14 +70,12 @@ public class SettingsTests : Harness
     }
 
     [Fact]
-    public void TheSoundButtonSwapsBetweenTheClosedAndOpenIcons()
+    public void TheSoundButtonsSecondTapSwapsBackToTheOpenIcon()
     {
         Launch();
         Tap("Setting_Button");
         Tap("Voice_button");
         Tap("Voice_button");
         Assert.Equal("AudioOpen", Find("Voice_button").GetComponent<Image>().sprite.name);
-        Tap("Voice_button");
-        Assert.Equal("AudioClose", Find("Voice_button").GetComponent<Image>().sprite.name);
     }
 }

@@ -60,7 +60,9 @@ public class StaminaTests : Harness
         Host.Wait(1);
         var left = (int)TimeSpan.ParseExact(shown, @"mm\:ss", null).TotalSeconds;
         Assert.Equal(StringUtil.ConvertTime(left - 1), TextOf("UIPhysical/Physical_Button/Time"));
-        Host.Wait(left);
+        Host.Wait(left - 1);
+        Assert.Equal(("9", "00:00"), (TextOf("UIPhysical/Physical_Button/Count"), TextOf("UIPhysical/Physical_Button/Time")));
+        Host.Wait(1);
         Assert.Equal("10", TextOf("UIPhysical/Physical_Button/Count"));
         Assert.NotNull(Find("UIPhysical/Physical_Button/Full"));
         Assert.Null(Find("UIPhysical/Physical_Button/Time"));
