@@ -14,4 +14,13 @@ public class UIOfflineEarnCtrl : UIControl
     public TextMeshProUGUI textRefresh;
     public Button adBtn;
 
+    /// <summary>
+    /// 面板不是MonoBehaviour 收不到切后台消息 由控制脚本转给面板
+    /// </summary>
+    public System.Action<bool> onApplicationPause;
+
+    private void OnApplicationPause(bool pause)
+    {
+        onApplicationPause?.Invoke(pause);
+    }
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using ValnoRio;
 using Xunit;
@@ -100,19 +99,16 @@ public class ServantScreensTests : Harness
         Assert.Null(Find("Task/List"));
     }
 
-    /// <summary>Nothing in the game tells the panel of the app's pause, so the test does: away, then back.</summary>
-    void Pause(bool paused) => typeof(OfflineEarn).GetMethod("OnApplicationPause", BindingFlags.NonPublic | BindingFlags.Instance)
-        .Invoke(Single<PanelMgr>.Instance.GetPanel<OfflineEarn>(), new object[] { paused });
 
     void AwayFor(int seconds)
     {
         Single<PanelMgr>.Instance.ShowPanel(new OfflineEarn());
-        Pause(true);
+        Host.ApplicationPause(true);
         Host.Wait(0.5f);
         long at = Server.LogoutTime;
         Assert.InRange(at, 1, long.MaxValue);
         Server.Now = () => System.DateTimeOffset.FromUnixTimeSeconds(at + seconds).UtcDateTime;
-        Pause(false);
+        Host.ApplicationPause(false);
         Host.Wait(0.5f);
     }
 

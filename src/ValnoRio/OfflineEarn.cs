@@ -28,6 +28,7 @@ namespace ValnoRio
         {
             base.OnEnter();
             mCtrl = ctrl as UIOfflineEarnCtrl;
+            mCtrl.onApplicationPause = OnApplicationPause;
             Start();
         }
         private void Start()

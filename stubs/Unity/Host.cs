@@ -165,6 +165,16 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The app goes to the background (true) or comes back (false), as the phone tells the player.</summary>
+        public static void ApplicationPause(bool paused)
+        {
+            foreach (var mb in SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+            {
+                Lifecycle.Call(mb, "OnApplicationFocus", !paused);
+                Lifecycle.Call(mb, "OnApplicationPause", paused);
+            }
+        }
+
         // ---- the host's input ----
 
         /// <summary>Clicks a UI object: the nearest Button, Toggle or click handler on it or its parents.</summary>

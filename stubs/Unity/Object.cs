@@ -233,13 +233,16 @@ namespace UnityEngine
             return cache[(type, name)] = m;
         }
 
-        internal static void Call(MonoBehaviour mb, string name)
+        internal static void Call(MonoBehaviour mb, string name, params object[] args)
         {
-            var m = Find(mb.GetType(), name);
+            MethodInfo m = null;
+            if (args.Length == 0) m = Find(mb.GetType(), name);
+            else for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args.Select(a => a.GetType()).ToArray(), null);
             if (m == null) return;
             try
             {
-                var result = m.Invoke(mb, null);
+                var result = m.Invoke(mb, args.Length == 0 ? null : args);
                 if (result is IEnumerator e && mb.gameObject.activeInHierarchy) Host.StartCoroutine(mb, e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
