@@ -35,7 +35,7 @@ static class Program
                     case "tap":   // names may hold spaces ("Slot (3)"); a last number picks the Nth match
                         bool nth = args.Length > 2 && int.TryParse(args[^1], out _);
                         var name = string.Join(' ', args[1..(nth ? ^1 : ^0)]);
-                        var target = FindActive(name, nth ? int.Parse(args[^1]) : 1);
+                        var target = Host.Find(name, nth ? int.Parse(args[^1]) : 1);
                         if (target == null || !Host.Tap(target)) Console.WriteLine("nothing to tap: " + name);
                         Host.Frame();
                         break;
@@ -44,9 +44,9 @@ static class Program
                         break;
                     case "drag":   // split where both names are found
                         var split = Enumerable.Range(2, Math.Max(0, args.Length - 2)).FirstOrDefault(k =>
-                            FindActive(string.Join(' ', args[1..k]), 1) != null && FindActive(string.Join(' ', args[k..]), 1) != null);
+                            Host.Find(string.Join(' ', args[1..k]), 1) != null && Host.Find(string.Join(' ', args[k..]), 1) != null);
                         if (split == 0) Console.WriteLine("nothing to drag: " + line);
-                        else Host.Drag(FindActive(string.Join(' ', args[1..split]), 1), FindActive(string.Join(' ', args[split..]), 1));
+                        else Host.Drag(Host.Find(string.Join(' ', args[1..split]), 1), Host.Find(string.Join(' ', args[split..]), 1));
                         Host.Frame();
                         break;
                     case "wait":
@@ -67,19 +67,6 @@ static class Program
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
-
-    /// <summary>The Nth active object whose name, or path of names, ends with the given path.</summary>
-    static GameObject FindActive(string path, int n)
-    {
-        var parts = path.Split('/');
-        return Host.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t =>
-        {
-            var p = t;
-            for (int i = parts.Length - 1; i >= 0; i--, p = p.parent)
-                if (p == null || p.name != parts[i]) return false;
-            return true;
-        }).Select(t => t.gameObject).Skip(n - 1).FirstOrDefault();
-    }
 
     static void Show(Transform t, int depth)
     {

@@ -46,18 +46,7 @@ public abstract class Harness : IDisposable
         Host.Wait(seconds);
     }
 
-    /// <summary>The Nth active object whose name, or path of names, ends with the given path.</summary>
-    protected static GameObject Find(string path, int n = 1)
-    {
-        var parts = path.Split('/');
-        return Host.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t =>
-        {
-            var p = t;
-            for (int i = parts.Length - 1; i >= 0; i--, p = p.parent)
-                if (p == null || p.name != parts[i]) return false;
-            return true;
-        }).Select(t => t.gameObject).Skip(n - 1).FirstOrDefault();
-    }
+    protected static GameObject Find(string path, int n = 1) => Host.Find(path, n);
 
     protected static void Tap(string path, int n = 1)
     {

@@ -251,6 +251,19 @@ namespace UnityEngine
             };
         }
 
+        /// <summary>The Nth active object whose name, or path of names, ends with the given path.</summary>
+        public static GameObject Find(string path, int n = 1)
+        {
+            var parts = path.Split('/');
+            return Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t =>
+            {
+                var p = t;
+                for (int i = parts.Length - 1; i >= 0; i--, p = p.parent)
+                    if (p == null || p.name != parts[i]) return false;
+                return true;
+            }).Select(t => t.gameObject).Skip(n - 1).FirstOrDefault();
+        }
+
         /// <summary>The active scene objects, in hierarchy order.</summary>
         public static IEnumerable<GameObject> Roots => SceneObjects.Where(g => g.transform.parent == null).ToList();
     }
