@@ -15,7 +15,7 @@ public class IdiomLevelTests : Harness
 
     /// <summary>The active cell or tile at a world position.</summary>
     static Word At(float x, float y) => Object.FindObjectsOfType<Word>().FirstOrDefault(w => w.gameObject.activeInHierarchy
-        && Vector3.Distance(w.transform.position, new Vector3(x, y, 0)) < 0.5f);
+        && (w.transform.position - new Vector3(x, y, 0)).magnitude < 0.5f);
     static void Touch(float x, float y) => Host.Touch(new Vector3(x, y, 0));
     /// <summary>Touches the shown bottom tile with that character (tiles of levels above 1 are shuffled).</summary>
     static void Fill(string ch)

@@ -17,18 +17,16 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal object target;
-        internal float duration, elapsed, delay;
+        internal float duration, elapsed;
         internal int loops = 1, loopsDone;
         internal LoopType loopType;
-        internal bool killed, paused, begun, completed, nested;
-        internal TweenCallback onComplete, onUpdate;
+        internal bool killed, begun, completed;
+        internal TweenCallback onComplete;
         internal Action begin;
         internal Action<float> apply;
 
         internal Tween() { DOTween.active.Add(this); }
 
-        public bool IsActive() => !killed;
-        public bool IsPlaying() => !killed && !paused && !completed;
         public void Kill(bool complete = false)
         {
             if (killed) return;
@@ -43,14 +41,12 @@ namespace DG.Tweening
             float p = duration <= 0 ? 1 : Math.Clamp(t / duration, 0, 1);
             if (loopType == LoopType.Yoyo && loopsDone % 2 == 1) p = 1 - p;
             apply?.Invoke(p);
-            onUpdate?.Invoke();
         }
 
         internal void Tick(float dt)
         {
-            if (killed || paused || completed) return;
+            if (killed || completed) return;
             if (target is UnityEngine.Object o && o == null) { killed = true; return; }
-            if (delay > 0) { delay -= dt; if (delay > 0) return; dt = -delay; }
             elapsed += dt;
             Goto(Math.Min(elapsed, duration));
             if (elapsed < duration) return;
@@ -72,16 +68,14 @@ namespace DG.Tweening
 
         internal Sequence Add(float at, Tween t, TweenCallback cb)
         {
-            if (t != null) { t.nested = true; DOTween.active.Remove(t); }
+            if (t != null) DOTween.active.Remove(t);
             items.Add((at, t, cb));
             duration = Math.Max(duration, at + (t == null ? 0 : t.duration * Math.Max(1, t.loops)));
             return this;
         }
         public Sequence Append(Tween t) { lastStart = duration; return Add(duration, t, null); }
         public Sequence Join(Tween t) => Add(lastStart, t, null);
-        public Sequence Insert(float at, Tween t) => Add(at, t, null);
         public Sequence AppendCallback(TweenCallback cb) => Add(duration, null, cb);
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
 
         internal override void Goto(float t)
         {
@@ -94,7 +88,6 @@ namespace DG.Tweening
                 tween.Goto(Math.Min(t - at, tween.duration));
                 if (t - at >= tween.duration) { tween.completed = true; tween.onComplete?.Invoke(); }
             }
-            onUpdate?.Invoke();
         }
     }
 
@@ -137,14 +130,8 @@ namespace DG.Tweening
             t.loops = loops; t.loopType = loopType;
             return t;
         }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKill = true) where T : Tween => t;
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => t;
-        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T Play<T>(this T t) where T : Tween { t.paused = false; return t; }
-        public static T Pause<T>(this T t) where T : Tween { t.paused = true; return t; }
+        public static T Play<T>(this T t) where T : Tween => t;
     }
 
     public static class ShortcutExtensions
@@ -192,8 +179,6 @@ namespace DG.Tweening
         public static Tweener DOFade(this CanvasGroup g, float end, float duration) => DOTween.To(() => g.alpha, a => g.alpha = a, end, duration, g);
         public static Tweener DOFade(this SpriteRenderer g, float end, float duration) =>
             DOTween.To(() => g.color.a, a => g.color = new Color(g.color.r, g.color.g, g.color.b, a), end, duration, g);
-        public static Tweener DOValue(this Slider s, float end, float duration) => DOTween.To(() => s.value, v => s.value = v, end, duration, s);
-        public static Tweener DOFillAmount(this Image i, float end, float duration) => DOTween.To(() => i.fillAmount, v => i.fillAmount = v, end, duration, i);
         public static int DOKill(this Component c, bool complete = false) => DOTween.Kill(c, complete);
     }
 }

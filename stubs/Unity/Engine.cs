@@ -26,10 +26,8 @@ namespace UnityEngine
             Application.Raise(text, type);
         }
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, e);
     }
 
@@ -62,8 +60,6 @@ namespace UnityEngine
         public static int touchCount => 0;
         public static Touch GetTouch(int index) => new Touch { position = mousePosition };
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButton(int button) => button == 0 && down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && down;
         internal static void Clear() => down = false;
     }
 
@@ -79,8 +75,6 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
-        public int cullingMask = -1;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
         float PixelsPerUnit => Screen.height / (2 * orthographicSize);
         public Vector3 WorldToScreenPoint(Vector3 p)
@@ -100,12 +94,10 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         /// <summary>The box around the object's position (the prefab's "size").</summary>
         public Vector3 size = Vector3.one;
     }
     public class BoxCollider : Collider { }
-    public class BoxCollider2D : Collider { }
 
     public struct RaycastHit
     {
@@ -155,10 +147,7 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; color = source.color; values = new Dictionary<string, object>(source.values); }
         public void SetFloat(string name, float value) => values[name] = value;
         public void SetVector(string name, Vector4 value) => values[name] = value;
-        public void SetVectorArray(string name, Vector4[] value) => values[name] = value;
-        public void SetColor(string name, Color value) => values[name] = value;
         public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0;
-        public Vector4 GetVector(string name) => values.TryGetValue(name, out var v) ? (Vector4)v : default;
     }
     public struct Vector4
     {
@@ -175,8 +164,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
-        public float volume = 1;
+        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;

@@ -282,13 +282,11 @@ namespace UnityEngine
         {
             waitFor = y;
             if (y is WaitForSeconds w) resumeAt = Time.timeAsDouble + w.seconds;
-            if (y is WaitForSecondsRealtime r) resumeAt = Time.realtimeSinceStartupAsDouble + r.seconds;
         }
 
         internal bool Due() => waitFor switch
         {
             WaitForSeconds _ => Time.timeAsDouble >= resumeAt - 1e-6,
-            WaitForSecondsRealtime _ => Time.realtimeSinceStartupAsDouble >= resumeAt - 1e-6,
             AsyncOperation op => op.isDone,
             Coroutine other => other.finished,
             _ => true,
@@ -299,24 +297,10 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation = true;
     }
 
     public static class Time
@@ -327,11 +311,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time => (float)now;
         public static double timeAsDouble => now;
-        public static float unscaledTime => (float)real;
         public static float realtimeSinceStartup => (float)real;
         public static double realtimeSinceStartupAsDouble => real;
-        public static int frameCount { get; private set; }
-        public static float fixedDeltaTime = 0.02f;
 
         internal static void Advance(float dt)
         {
@@ -339,7 +320,6 @@ namespace UnityEngine
             deltaTime = dt * timeScale;
             now += deltaTime;
             real += dt;
-            frameCount++;
         }
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine.Networking
         public string url, method;
         public UploadHandler uploadHandler;
         public DownloadHandler downloadHandler = new DownloadHandler();
-        public int timeout;
         public bool isDone { get; private set; }
         public bool isHttpError { get; private set; }
         public bool isNetworkError { get; private set; }
@@ -86,5 +85,4 @@ namespace UnityEngine.Networking
         public byte[] data => Encoding.UTF8.GetBytes(text);
         public void Dispose() { }
     }
-    public class DownloadHandlerBuffer : DownloadHandler { }
 }

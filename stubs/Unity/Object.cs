@@ -66,7 +66,6 @@ namespace UnityEngine
             return (Object[])array;
         }
         public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -147,7 +146,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => Host.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
     }
 
     public class Component : Object

@@ -18,14 +18,8 @@ namespace UnityEngine
         public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
         public override string ToString() => text;
     }
-    public class Texture : Object { public int width = 1, height = 1; }
-    public class Texture2D : Texture { }
-    public class Sprite : Object
-    {
-        public Texture2D texture = new Texture2D();
-        public Rect rect => new Rect(0, 0, 1, 1);
-    }
-    public class AudioClip : Object { public float length => 1f; }
+    public class Sprite : Object { }
+    public class AudioClip : Object { }
     public class ScriptableObject : Object
     {
         public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
@@ -45,13 +39,13 @@ namespace UnityEngine
             string[] exts =
                 typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type) ? new[] { ".prefab" } :
                 typeof(TextAsset) == type ? new[] { ".json", ".txt", ".bytes" } :
-                typeof(Sprite) == type || typeof(Texture).IsAssignableFrom(type) ? new[] { ".png", ".jpg" } :
+                typeof(Sprite) == type ? new[] { ".png" } :
                 typeof(ScriptableObject).IsAssignableFrom(type) ? new[] { ".asset" } :
                 typeof(AudioClip) == type ? new[] { ".wav", ".mp3", ".ogg" } :
-                new[] { ".prefab", ".json", ".txt", ".bytes", ".png", ".jpg", ".asset", ".wav", ".mp3", ".ogg" };
+                new[] { ".prefab", ".json", ".txt", ".bytes", ".png", ".asset", ".wav", ".mp3", ".ogg" };
             var file = exts.Select(e => Path.Combine(Root, path + e)).FirstOrDefault(File.Exists);
             if (file == null) return null;
-            var key = file + "|" + (typeof(Texture).IsAssignableFrom(type) ? "tex" : "");
+            var key = file;
             if (!cache.TryGetValue(key, out var asset) || asset == null)
             {
                 asset = Read(file, type, key);
@@ -69,7 +63,7 @@ namespace UnityEngine
             {
                 case ".prefab": return Prefab.Load(File.ReadAllText(file), o => cache[key] = o);
                 case ".json": case ".txt": case ".bytes": return new TextAsset { text = File.ReadAllText(file) };
-                case ".png": case ".jpg": return typeof(Texture).IsAssignableFrom(type) ? new Texture2D() : (Object)new Sprite();
+                case ".png": return new Sprite();
                 case ".wav": case ".mp3": case ".ogg": return new AudioClip();
                 case ".asset":
                     var t = typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(ScriptableObject) ? type : null;
@@ -200,15 +194,9 @@ namespace UnityEngine
         /// <summary>Forgets the values in memory, so the next read comes from the saved file.</summary>
         public static void Reload() => data = null;
 
-        public static bool HasKey(string key) => Data.ContainsKey(key);
         public static void DeleteKey(string key) => Data.Remove(key);
-        public static void DeleteAll() => Data.Clear();
         public static void SetString(string key, string value) => Data[key] = value;
-        public static void SetInt(string key, int value) => Data[key] = value;
-        public static void SetFloat(string key, float value) => Data[key] = value;
         public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out var v) && v.Type == JTokenType.String ? (string)v : defaultValue;
-        public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out var v) && v.Type == JTokenType.Integer ? (int)v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Data.TryGetValue(key, out var v) && v.Type == JTokenType.Float ? (float)v : defaultValue;
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);

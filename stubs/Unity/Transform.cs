@@ -28,13 +28,10 @@ namespace UnityEngine
         public Quaternion rotation { get => localRotation; set => localRotation = value; }
         public Vector3 eulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => localScale;
         public Vector3 up => Vector3.up;
         public Vector3 right => Vector3.right;
         public Vector3 forward => Vector3.forward;
 
-        public void Translate(Vector3 translation) => localPosition += translation;
-        public void Translate(float x, float y, float z) => localPosition += new Vector3(x, y, z);
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) =>
             localRotation = relativeTo == Space.Self ? localRotation * Quaternion.Euler(eulers) : Quaternion.Euler(eulers) * localRotation;
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
@@ -72,7 +69,6 @@ namespace UnityEngine
             m_Parent.children.Insert(System.Math.Clamp(index, 0, m_Parent.children.Count), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         /// <summary>Finds a descendant by a path of child names, inactive ones too.</summary>
         public Transform Find(string path)
@@ -84,12 +80,6 @@ namespace UnityEngine
                 if (t == null) return null;
             }
             return t;
-        }
-        public Transform FindChild(string name) => Find(name);
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.m_Parent) if (t == p) return true;
-            return false;
         }
 
         internal IEnumerable<Transform> Walk()
@@ -106,20 +96,12 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f);
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector3 anchoredPosition3D { get => localPosition; set => localPosition = value; }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-        }
         public void GetWorldCorners(Vector3[] corners)
         {
             var p = position; var r = rect;
             corners[0] = p + new Vector3(r.xMin, r.yMin); corners[1] = p + new Vector3(r.xMin, r.yMax);
             corners[2] = p + new Vector3(r.xMax, r.yMax); corners[3] = p + new Vector3(r.xMax, r.yMin);
         }
-        public enum Axis { Horizontal, Vertical }
     }
 }

@@ -11,8 +11,6 @@ namespace UnityEngine.UI
         public bool raycastTarget = true;
         public Material material;
         public RectTransform rectTransform => (RectTransform)transform;
-        public void SetNativeSize() { }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color.a = alpha;
     }
     public class MaskableGraphic : Graphic { }
 
@@ -20,15 +18,10 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public float fillAmount = 1;
-        public Type type;
-        public bool preserveAspect;
-        public enum Type { Simple, Sliced, Tiled, Filled }
     }
-    public class RawImage : MaskableGraphic { public Texture texture; }
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : MonoBehaviour
@@ -44,11 +37,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
-    public class ToggleGroup : MonoBehaviour
-    {
-        internal readonly List<Toggle> toggles = new List<Toggle>();
-        public bool allowSwitchOff;
-    }
+    public class ToggleGroup : MonoBehaviour { }
     public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
@@ -71,7 +60,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-        public void SetIsOnWithoutNotify(bool value) => m_IsOn = value;
     }
 
     public class Slider : Selectable
@@ -79,54 +67,30 @@ namespace UnityEngine.UI
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         [SerializeField] float m_Value, m_MinValue, m_MaxValue = 1;
-        public bool wholeNumbers;
-        public Image fillRect;
-        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
         public float value
         {
             get => m_Value;
             set
             {
-                var v = Mathf.Clamp(wholeNumbers ? Mathf.RoundToInt(value) : value, m_MinValue, m_MaxValue);
+                var v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
                 if (v == m_Value) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);
             }
         }
-        public float normalizedValue => m_MaxValue == m_MinValue ? 0 : (m_Value - m_MinValue) / (m_MaxValue - m_MinValue);
     }
 
-    public class ScrollRect : MonoBehaviour
-    {
-        public RectTransform content;
-        public float verticalNormalizedPosition = 1, horizontalNormalizedPosition;
-    }
-    public class LayoutGroup : MonoBehaviour { }
-    public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize, spacing; }
-    public class HorizontalLayoutGroup : LayoutGroup { }
-    public class VerticalLayoutGroup : LayoutGroup { }
-    public class ContentSizeFitter : MonoBehaviour { }
-    public class Mask : MonoBehaviour { }
-    public class Outline : MonoBehaviour { }
-    public class CanvasScaler : MonoBehaviour { }
-    public class GraphicRaycaster : MonoBehaviour { }
 }
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode;
         public Camera worldCamera;
-        public int sortingOrder;
-        public bool overrideSorting;
-        public float scaleFactor = 1;
     }
     public class CanvasGroup : Component
     {
         public float alpha = 1;
-        public bool interactable = true, blocksRaycasts = true;
+        public bool interactable = true;
     }
 }
