@@ -43,10 +43,11 @@ static class Program
                         Host.Touch(new Vector3(Number(args[1]), Number(args[2]), 0));
                         break;
                     case "drag":   // split where both names are found
-                        var split = Enumerable.Range(2, Math.Max(0, args.Length - 2)).FirstOrDefault(k =>
-                            Host.Find(string.Join(' ', args[1..k]), 1) != null && Host.Find(string.Join(' ', args[k..]), 1) != null);
-                        if (split == 0) Console.WriteLine("nothing to drag: " + line);
-                        else Host.Drag(Host.Find(string.Join(' ', args[1..split]), 1), Host.Find(string.Join(' ', args[split..]), 1));
+                        var pair = Enumerable.Range(2, Math.Max(0, args.Length - 2))
+                            .Select(k => (from: Host.Find(string.Join(' ', args[1..k])), onto: Host.Find(string.Join(' ', args[k..]))))
+                            .FirstOrDefault(p => p.from != null && p.onto != null);
+                        if (pair.from == null) Console.WriteLine("nothing to drag: " + line);
+                        else Host.Drag(pair.from, pair.onto);
                         Host.Frame();
                         break;
                     case "wait":

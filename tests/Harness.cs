@@ -56,8 +56,15 @@ public abstract class Harness : IDisposable
         Host.Frame();
     }
 
-    protected static string TextOf(string path) =>
-        Find(path)?.GetComponent<TMPro.TMP_Text>()?.text ?? Find(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
+    protected static string TextOf(string path, int n = 1)
+    {
+        var go = Find(path, n);
+        return go?.GetComponent<TMPro.TMP_Text>()?.text ?? go?.GetComponent<UnityEngine.UI.Text>()?.text;
+    }
+
+    /// <summary>The toasts on screen, the newest last.</summary>
+    protected static string[] Toasts => Host.Roots.SelectMany(r => r.GetComponentsInChildren<TMPro.TMP_Text>())
+        .Where(t => t.transform.parent.name == "FlapScreen(Clone)").Select(t => t.text).ToArray();
 
     protected void NoErrors() =>
         Assert.DoesNotContain(Logs, l => l.StartsWith("Exception") || l.StartsWith("Error"));

@@ -13,7 +13,6 @@ public class ServantScreensTests : Harness
         Host.Wait(1);
     }
 
-    static string Text(string path, int n) => Find(path, n).GetComponent<TMPro.TMP_Text>().text;
 
     [Fact]
     public void TheIndustryButtonListsTheIndustriesAndARowUpgradesToTheHouse()
@@ -25,8 +24,8 @@ public class ServantScreensTests : Harness
         Host.Wait(2);                                           // the rows slide up one after another
         Assert.Equal(0, Find("IndustySlot(Clone)/Row", 5).transform.localPosition.y);
         Assert.Equal("+20/秒", TextOf("IndustySlot(Clone)/Row/Level"));
-        Assert.Equal("官职达到lv.10", Text("Row/Need", 5));
-        Assert.Equal("0/10", Text("Row/Rate", 5));
+        Assert.Equal("官职达到lv.10", TextOf("Row/Need", 5));
+        Assert.Equal("0/10", TextOf("Row/Rate", 5));
         Tap("IndustySlot(Clone)/Row/Btn");
         Host.Wait(0.5f);
         Assert.Equal(new[] { 1 }, Server.Industries);
@@ -70,7 +69,7 @@ public class ServantScreensTests : Harness
         Host.Wait(1);
         Assert.Equal("2级可领", TextOf("TaskSlot(Clone)/Row/Level"));
         Assert.Equal("2/2", TextOf("TaskSlot(Clone)/Row/Rate"));
-        Assert.Equal("4/6", Text("TaskSlot(Clone)/Row/Rate", 3));
+        Assert.Equal("4/6", TextOf("TaskSlot(Clone)/Row/Rate", 3));
         Assert.Equal(4 / 6f, Find("TaskSlot(Clone)/Row/Slider", 3).GetComponent<UnityEngine.UI.Slider>().value);
         Tap("Row/Btn/NoDone", 2);
         Host.Wait(0.5f);
@@ -172,7 +171,7 @@ public class ServantScreensTests : Harness
         Host.Wait(1);
         Assert.Equal("1200", TextOf("Deposit/Remain"));
         Assert.Equal("约<color=#F74D3E>1.2</color>元", TextOf("Deposit/Yuan"));
-        Assert.Equal("消耗<color=#F74D3E>1000</color>红包卷", Text("DepostItem(Clone)/Cost", 2));
+        Assert.Equal("消耗<color=#F74D3E>1000</color>红包卷", TextOf("DepostItem(Clone)/Cost", 2));
         Assert.Equal("0.3", TextOf("DepostItem(Clone)/Cash"));
         Assert.Null(Find("DepostItem(Clone)/Withdraw", 3));    // 5 and 20 yuan cost more than there is
         Assert.NotNull(Find("DepostItem(Clone)/Lack", 2));

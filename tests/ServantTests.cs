@@ -21,7 +21,6 @@ public class ServantTests : Harness
     static string Level(int slot) => TextOf($"Slot ({slot})/GuidItem(Clone)/Level");
     static void Drag(int slot, string onto) { Host.Drag(Find($"Slot ({slot})/GuidItem(Clone)"), Find(onto)); Host.Wait(1); }
     static double Energy => Single<EnergySystem>.Instance.EnergyCount;
-    static string[] Toasts => Host.Roots.SelectMany(r => r.GetComponentsInChildren<TMPro.TMP_Text>()).Where(t => t.transform.parent.name == "FlapScreen(Clone)").Select(t => t.text).ToArray();
     static int[] Slots(params int[] first) => first.Concat(new int[12 - first.Length]).ToArray();
 
     [Fact]

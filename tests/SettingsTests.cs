@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Android;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +20,7 @@ public class SettingsTests : Harness
         GUIUtility.systemCopyBuffer = "";
         Tap("saveBtn");
         Assert.Equal("10001", GUIUtility.systemCopyBuffer);             // the profile's id, set on GameManager
-        Assert.Equal("内容已复制到当前剪贴板", Toast());
+        Assert.Equal("内容已复制到当前剪贴板", Toasts.Last());
 
         Tap("Voice_button");
         Assert.Equal("AudioClose", Find("Voice_button").GetComponent<Image>().sprite.name);
@@ -30,7 +31,7 @@ public class SettingsTests : Harness
         Tap("UITurorial_Setting/Close");
         Assert.Null(Find("UITurorial_Setting"));
         Tap("RankUPGamePlay_button");
-        Assert.Equal("暂未开放，敬请期待", Toast());
+        Assert.Equal("暂未开放，敬请期待", Toasts.Last());
         Tap("GamePlayPanel/Board/Close_button");
         Assert.Null(Find("GamePlayPanel"));
 
@@ -49,11 +50,6 @@ public class SettingsTests : Harness
         NoErrors();
     }
 
-    static string Toast()
-    {
-        var box = Find("UIRollTipMsgBox").transform;
-        return box.GetChild(box.childCount - 1).GetComponentInChildren<TMPro.TMP_Text>().text;
-    }
 
     [Fact]
     public void TheProfileReplySetsThePlayersIdGoldLevelAndStaminaTimerOnGameManager()

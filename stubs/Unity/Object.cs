@@ -221,22 +221,20 @@ namespace UnityEngine
     /// <summary>Unity's messages (Awake, OnEnable, ...), found by name as the engine does.</summary>
     internal static class Lifecycle
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> cache = new Dictionary<(Type, string, int), MethodInfo>();
 
-        internal static MethodInfo Find(Type type, string name)
+        /// <summary>The message method of that name (private ones and base classes' too), cached per type.</summary>
+        internal static MethodInfo Find(Type type, string name, params Type[] parameters)
         {
-            if (cache.TryGetValue((type, name), out var m)) return m;
+            if (cache.TryGetValue((type, name, parameters.Length), out var m)) return m;
             for (var t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
-                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-            return cache[(type, name)] = m;
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, parameters, null);
+            return cache[(type, name, parameters.Length)] = m;
         }
 
         internal static void Call(MonoBehaviour mb, string name, params object[] args)
         {
-            MethodInfo m = null;
-            if (args.Length == 0) m = Find(mb.GetType(), name);
-            else for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
-                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args.Select(a => a.GetType()).ToArray(), null);
+            var m = Find(mb.GetType(), name, args.Select(a => a.GetType()).ToArray());
             if (m == null) return;
             try
             {

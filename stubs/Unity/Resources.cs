@@ -45,23 +45,22 @@ namespace UnityEngine
                 new[] { ".prefab", ".json", ".txt", ".bytes", ".png", ".asset", ".wav", ".mp3", ".ogg" };
             var file = exts.Select(e => Path.Combine(Root, path + e)).FirstOrDefault(File.Exists);
             if (file == null) return null;
-            var key = file;
-            if (!cache.TryGetValue(key, out var asset) || asset == null)
+            if (!cache.TryGetValue(file, out var asset) || asset == null)
             {
-                asset = Read(file, type, key);
+                asset = Read(file, type);
                 if (asset == null) return null;
                 asset.name = Path.GetFileNameWithoutExtension(file);
-                cache[key] = asset;
+                cache[file] = asset;
             }
             if (asset is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             return type.IsInstanceOfType(asset) ? asset : null;
         }
 
-        static Object Read(string file, Type type, string key)
+        static Object Read(string file, Type type)
         {
             switch (Path.GetExtension(file))
             {
-                case ".prefab": return Prefab.Load(File.ReadAllText(file), o => cache[key] = o);
+                case ".prefab": return Prefab.Load(File.ReadAllText(file), o => cache[file] = o);
                 case ".json": case ".txt": case ".bytes": return new TextAsset { text = File.ReadAllText(file) };
                 case ".png": return new Sprite();
                 case ".wav": case ".mp3": case ".ogg": return new AudioClip();
@@ -101,7 +100,8 @@ namespace UnityEngine
             if (j["tag"] != null) go.tag = (string)j["tag"];
             if (j["position"] is JArray pos) go.transform.localPosition = (Vector3)Convert(pos, typeof(Vector3), null);
             var rt = (RectTransform)go.transform;
-            if (j["size"] is JArray size) rt.sizeDelta = new Vector2((float)size[0], (float)size[1]);
+            var size = j["size"] as JArray;
+            if (size != null) rt.sizeDelta = new Vector2((float)size[0], (float)size[1]);
             if (j["components"] is JObject comps)
                 foreach (var p in comps.Properties())
                 {
@@ -109,7 +109,7 @@ namespace UnityEngine
                     var c = typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
                     pending.Add((c, (JObject)p.Value));
                 }
-            foreach (var col in go.GetComponents<Collider>()) col.size = new Vector3(rt.sizeDelta.x, rt.sizeDelta.y, 1);
+            if (size != null) foreach (var col in go.GetComponents<Collider>()) col.size = new Vector3(rt.sizeDelta.x, rt.sizeDelta.y, 1);
             if (j["children"] is JArray children)
                 foreach (JObject child in children) Build(child, pending).transform.SetParentQuiet(go.transform);
             return go;
