@@ -32,7 +32,7 @@ public class RedPacketGamePanel : BasePanel
     {
         base.OnEnter();
         // Setting MoneyRain here makes the reward pop-ups send the player back to the main panel
-        // when they close.
+        // when they close; OnExit sets Normal back.
         Single<GameManager>.GetInstance().gameState = GameState.MoneyRain;
         RedPacketRainIUI = this.UITool.GetOrAddComponentInChildren<Button>("RedPacketRainIUI");
         Time_Slider = this.UITool.GetOrAddComponentInChildren<Slider>("Time_Slider");
@@ -48,6 +48,7 @@ public class RedPacketGamePanel : BasePanel
     public override void OnExit()
     {
         base.OnExit();
+        Single<GameManager>.GetInstance().gameState = GameState.Normal;
         EventManager.OnCreateOneRedPacket.RemoveListener(CanCreateRedPacket);
         EventManager.OnRedPackeGameBeClicked.RemoveListener(AddScore);
     }

@@ -88,9 +88,10 @@ public class UIPhysicalPanel : BasePanel
                 }).StartScheduler().SetComplate(() =>
                 {
                     // When the countdown ends, one stamina point is added locally and the bar redrawn
-                    // (full at ten), with no server call.
+                    // (full at ten); the server's power reply then starts the next life's countdown.
                     SingletonTemplate<NetDataManager>.Instance.user.power_live++;
                     InitScreen();
+                    SingletonTemplate<NetDataManager>.Instance.GetPower();
                 });
             }
         }

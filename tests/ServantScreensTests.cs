@@ -35,6 +35,11 @@ public class ServantScreensTests : Harness
         Assert.Same(gs.SpritesOfBG[1], gs.imageHouse.sprite);
         Tap("UpHouse/Close");
         Assert.Null(Find("IndustPanel"));
+        Tap("GuidSystem/Back");
+        Tap("Recruit_Button");
+        Host.Wait(1);
+        gs = Single<PanelMgr>.Instance.GetPanel<GuideSystem>().mCtrl;
+        Assert.Same(gs.SpritesOfBG[1], gs.imageHouse.sprite);      // the reopened screen keeps the upgraded house
         NoErrors();
     }
 

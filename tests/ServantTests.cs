@@ -18,6 +18,7 @@ public class ServantTests : Harness
         Host.Wait(0.5f);
     }
 
+    static void Reopen() { Tap("GuidSystem/Back"); Tap("Recruit_Button"); Host.Wait(0.5f); }
     static string Level(int slot) => TextOf($"Slot ({slot})/GuidItem(Clone)/Level");
     static void Drag(int slot, string onto) { Host.Drag(Find($"Slot ({slot})/GuidItem(Clone)"), Find(onto)); Host.Wait(1); }
     static double Energy => Single<EnergySystem>.Instance.EnergyCount;
@@ -105,12 +106,12 @@ public class ServantTests : Harness
     [Fact]
     public void MergingTwoOfALevelMakesOneHigherAndANewHighestOpensTheUnlockPopupWhoseAdClaimsTheReward()
     {
-        Open(1, 1, 1);
+        Open(1, 1, 1, 1);
         Drag(0, "Slot (1)/GuidItem(Clone)");
         Assert.Null(Find("Slot (0)/GuidItem(Clone)"));
         Assert.Equal("2", Level(1));
         Assert.Equal("1", Level(2));
-        Assert.Equal(Slots(0, 2, 1), Server.Slots);
+        Assert.Equal(Slots(0, 2, 1, 1), Server.Slots);
         Assert.Equal("Lv.2 书童", TextOf("UnLockGuide/Lv"));
         Assert.Equal("恭喜获得100红包卷", TextOf("UnLockGuide/RedBag"));
         Assert.Equal("当前等级: <color=#F7D307>Lv2</color> 书童", TextOf("QuickBuy/Level"));
@@ -119,6 +120,13 @@ public class ServantTests : Harness
         Host.Wait(0.5f);
         Assert.Equal(100, Server.GoldIngot);
         Assert.Null(Find("UnLockGuide"));
+
+        Reopen();                                                   // the next popup belongs to the reopened screen
+        Drag(2, "Slot (3)/GuidItem(Clone)");
+        Drag(1, "Slot (3)/GuidItem(Clone)");
+        Assert.Equal("3", Level(3));
+        Assert.Equal("Lv.3 杂役", TextOf("UnLockGuide/Lv"));
+        Assert.Equal("恭喜获得150红包卷", TextOf("UnLockGuide/RedBag"));
         NoErrors();
     }
 
@@ -184,6 +192,12 @@ public class ServantTests : Harness
         Host.Wait(1);
         Assert.Null(Find("UpSpeedIma"));
         Assert.Equal("加速", TextOf("UpSpeed/Label"));
+        Assert.Equal(3f, Single<EnergySystem>.Instance.produtInterval);
+
+        Tap("GuidSystem/UpSpeed");                                  // leaving mid speed-up ends it
+        Tap("UpSpped/Ad");
+        Host.Wait(10);
+        Reopen();
         Assert.Equal(3f, Single<EnergySystem>.Instance.produtInterval);
         NoErrors();
     }

@@ -48,21 +48,24 @@ public class StaminaTests : Harness
     }
 
     [Fact]
-    public void BelowTenTheCountdownRunsEachSecondAndAddsALifeAtZero()
+    public void BelowTenTheCountdownRunsEachSecondAndAddsALifeAtZeroUntilFull()
     {
         TieClock();
-        Server.Lives = 9;
+        Server.Lives = 8;
         Server.LivesSince = Server.Now().AddSeconds(-1100);   // 100 s to the next life
         Launch();
-        Assert.Equal("9", TextOf("UIPhysical/Physical_Button/Count"));
+        Assert.Equal("8", TextOf("UIPhysical/Physical_Button/Count"));
         Assert.Null(Find("UIPhysical/Physical_Button/Full"));
         var shown = TextOf("UIPhysical/Physical_Button/Time");
         Host.Wait(1);
         var left = (int)TimeSpan.ParseExact(shown, @"mm\:ss", null).TotalSeconds;
         Assert.Equal(StringUtil.ConvertTime(left - 1), TextOf("UIPhysical/Physical_Button/Time"));
         Host.Wait(left - 1);
-        Assert.Equal(("9", "00:00"), (TextOf("UIPhysical/Physical_Button/Count"), TextOf("UIPhysical/Physical_Button/Time")));
+        Assert.Equal(("8", "00:00"), (TextOf("UIPhysical/Physical_Button/Count"), TextOf("UIPhysical/Physical_Button/Time")));
         Host.Wait(1);
+        Assert.Equal("9", TextOf("UIPhysical/Physical_Button/Count"));
+        Assert.StartsWith("19:5", TextOf("UIPhysical/Physical_Button/Time"));   // the next life's countdown runs
+        Host.Wait(1200);
         Assert.Equal("10", TextOf("UIPhysical/Physical_Button/Count"));
         Assert.NotNull(Find("UIPhysical/Physical_Button/Full"));
         Assert.Null(Find("UIPhysical/Physical_Button/Time"));

@@ -118,6 +118,9 @@ public class UnopenedScreensTests : Harness
             Assert.Null(Find("RedPacketGamePanel"));                // the round is over: back on the main screen
             Assert.NotNull(Find("Canvas/MainPanel"));
         }
+        Tap("MoneyTree_Button");                                    // the money tree's red bag closes itself as before
+        Host.Wait(3.1f);
+        Assert.Null(Find("RedBagManiPanel"));
         NoErrors();
     }
 

@@ -161,8 +161,8 @@ namespace ValnoRio
             {
                 foreach (var item in msg.data)
                 {
-                    // Any industry with status 2 switches the house background.
-                    if (item.recieve_status == 2)
+                    // Any upgraded industry (status 1) switches the house background.
+                    if (item.recieve_status == 1)
                     {
                         ChangeBG();
                     }
@@ -266,6 +266,9 @@ namespace ValnoRio
         private void ReturnMainPanel()
         {
             Single<PanelMgr>.GetInstance().RemovePanel(thisPanel);
+            // The level-up popup and the speed-up live on this screen, so they end with it.
+            Single<PanelMgr>.GetInstance().RemovePanel<UnLockGuide>();
+            Single<EnergySystem>.Instance.ReturnSecond();
             IsOpen = false;
         }
         /// <summary>
