@@ -54,7 +54,7 @@ public class AndroidToUnityHelperNative:SingletonTemplate<AndroidToUnityHelperNa
         {
             foreach (var i in values)
             {
-                androidJavaObject.Call<AndroidJavaObject>("put", i.Key, (i.Value).ToString());
+                androidJavaObject.Call<AndroidJavaObject>("put", i.Key, (i.Value).ToString()).Dispose();
             }
         }
 

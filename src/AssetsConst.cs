@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class AssetsConst
 {
-    public const string prefabRoot = "Assets/Prefabs";
+    public const string prefabRoot = "Prefabs";
     public const string spriteRoot = "";
 
     /// <summary>

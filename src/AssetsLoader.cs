@@ -14,11 +14,11 @@ public class AssetsLoader
     /// 从Resources文件夹加载预设
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    /// <param name="path">Assets/Prefabs/type/path.prefab</param>
+    /// <param name="path">Prefabs/type/name</param>
     /// <returns></returns>
     public static T LoadPrefabs<T>(EAssetType type,string name) where T : Object
     {
-        string path = Path.Combine(AssetsConst.prefabRoot, AssetsConst.assetsPaths[type], name) + ".prefab";
+        string path = Path.Combine(AssetsConst.prefabRoot, AssetsConst.assetsPaths[type], name);
         return LoadPrefabs<T>(path);
     }
 
@@ -26,7 +26,7 @@ public class AssetsLoader
     /// 从Resources文件夹加载预设
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    /// <param name="path">Assets/Prefabs/type/name.prefab</param>
+    /// <param name="path">Prefabs/type/name</param>
     /// <returns></returns>
     public static T LoadPrefabs<T>(string path) where T : Object
     {
@@ -56,7 +56,7 @@ public class AssetsLoader
     /// </summary>
     public static void UnLoadPrefabs(EAssetType type, string name)
     {
-        string path = Path.Combine(AssetsConst.prefabRoot, AssetsConst.assetsPaths[type], name) + ".prefab";
+        string path = Path.Combine(AssetsConst.prefabRoot, AssetsConst.assetsPaths[type], name);
         UnLoadPrefabs(path);
     }
 

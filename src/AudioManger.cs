@@ -28,6 +28,14 @@ public class AudioManger : Single<AudioManger>
     {
         open, close
     }
+    //创建时开启音效，并给所有按钮加上点击音效
+    public override void Awake()
+    {
+        base.Awake();
+        OpenAudio();
+        FindBtn();
+    }
+
     //初始化音效
     private void Init()
     {
@@ -58,11 +66,14 @@ public class AudioManger : Single<AudioManger>
         {
             // Every Button found, including inactive and prefab ones, plays the click sound in
             // addition to its own listeners.
-            item.onClick.AddListener(delegate ()
-            {
-                PlayEffectAudio(AudioType.btn_Audio);
-            });
+            item.onClick.AddListener(PlayBtnAudio);
         }
+    }
+
+    //按钮点击音效
+    private void PlayBtnAudio()
+    {
+        PlayEffectAudio(AudioType.btn_Audio);
     }
 
 
@@ -130,21 +141,17 @@ public class AudioManger : Single<AudioManger>
             {
                 if (allBtn[i] == thisBtn)
                 {
-                    // A new delegate is never equal to the one added in FindBtn, so this removal
-                    // finds nothing to remove.
-                    allBtn[i].onClick.RemoveListener(delegate ()
-                    {
-                        PlayEffectAudio(AudioType.btn_Audio);
-                    });
+                    allBtn[i].onClick.RemoveListener(PlayBtnAudio);
                     break;
                 }
             }
         }
         string temp = null;
-        if (audioDic.TryGetValue(audioType, out temp))
+        // 音效关闭时不播放
+        if (audioState == AudioState.open && audioDic.TryGetValue(audioType, out temp))
         {
             AudioClip audioClip = Resources.Load<AudioClip>(temp);
-            // Needs OpenAudio to have run first, or effictAudio is null.
+            // OpenAudio runs in Awake, so effictAudio is set.
             effictAudio.PlayOneShot(audioClip);
         }
     }

@@ -177,7 +177,7 @@ public class NetTools
                 {
                     // On a non-200 status neither callback nor FailAction runs; only the protocol
                     // error event fires.
-                    EventManager.OnNetProtocolError.BroadcastMessage((int)tempJson["status"], (string)tempJson["message"]);
+                    EventManager.OnNetProtocolError.BroadcastMessage(int.Parse(tempJson["status"].ToString()), (string)tempJson["message"]);
                 }
 
             }
@@ -232,7 +232,7 @@ public class NetTools
                 else
                 {
                     Debug.LogError(string.Format("协议接口:{0} 错误!", url));
-                    EventManager.OnNetProtocolError.BroadcastMessage((int)tempJson["status"], (string)tempJson["message"]);
+                    EventManager.OnNetProtocolError.BroadcastMessage(int.Parse(tempJson["status"].ToString()), (string)tempJson["message"]);
                 }
 
             }

@@ -41,7 +41,7 @@ public class PanelMgr : Single<PanelMgr>
         {
             // Any panel hidden by HidePanel comes back through this path.
             Single<UIMgr>.GetInstance().ShowUI(_Panel.UItype);
-            _Panel.OnResume();
+            Panel_dic[_Panel.ToString()].OnResume();
             return;
         }
         //根据类型生对象  获得UI预设体

@@ -53,7 +53,7 @@ public class TaskQueue : SingletonTemplate<TaskQueue>
         {
             // A throwing task is dropped and the queue moves on, so one failure does not stall
             // later tasks.
-            UnityEngine.Debug.LogError(e.StackTrace);
+            UnityEngine.Debug.LogError(e.ToString());
             currentTask = null;
             Dispatch();
         }

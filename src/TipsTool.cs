@@ -25,6 +25,9 @@ public class TipsTool : MonoBehaviour
         text.GetComponent<CanvasGroup>().alpha = 1;
         text.text = content.ToString() + "~";
         this.content.text = content.ToString() + "~";
+        // 上一条的淡出不再清掉这一条
+        StopAllCoroutines();
+        text.GetComponent<CanvasGroup>().DOKill();
         StartCoroutine(SetFale());
 
     }

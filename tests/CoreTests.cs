@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -10,20 +13,52 @@ public class CoreTests : Harness
     {
         GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/UIMgr"));
         var panels = Single<PanelMgr>.Instance;
-        panels.ShowPanel(new UINetConnectFailPanel());
+        panels.ShowPanel(new ResumeProbe());
         var go = Find("UINetConnectFail");
         Assert.NotNull(go);
         Assert.Equal("PopupCanvas", go.transform.parent.name);   // a Pupop panel goes to the popup canvas
 
-        var panel = panels.GetPanel<UINetConnectFailPanel>();
+        var panel = panels.GetPanel<ResumeProbe>();
         panels.HidePanel(panel);
         Assert.Null(Find("UINetConnectFail"));
-        panels.ShowPanel(new UINetConnectFailPanel());            // the hidden one comes back
+        panels.ShowPanel(new ResumeProbe());                      // the hidden one comes back
         Assert.Same(go, Find("UINetConnectFail"));
+        Assert.True(panel.Resumed);                               // and it, not the new instance, resumes
 
         Tap("UINetConnectFail/Close_button");                     // RegisterCloseBtn removes it
-        Assert.Null(panels.GetPanel<UINetConnectFailPanel>());
+        Assert.Null(panels.GetPanel<ResumeProbe>());
         Assert.True(go == null);
+    }
+
+    class ResumeProbe : UINetConnectFailPanel
+    {
+        public bool Resumed;
+        public override void OnResume() => Resumed = true;
+    }
+
+    [Fact]
+    public void AssetsLoaderLoadsAPrefabByItsTypeAndName()
+    {
+        Assert.Equal("UISplash", AssetsLoader.LoadPrefabs<GameObject>(EAssetType.UI, "UISplash")?.name);
+    }
+
+    class Reply : HttpMessageHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage r, CancellationToken c) =>
+            Task.FromResult(new HttpResponseMessage { Content = new StringContent("{\"status\":\"500\",\"message\":\"busy\"}") });
+    }
+
+    [Fact]
+    public void AnEnvelopeWhoseStatusIsTextOtherThan200SendsTheProtocolError()
+    {
+        UnityEngine.Networking.UnityWebRequest.MessageHandler = new Reply();
+        var seen = new List<string>();
+        EventManager.OnNetProtocolError.AddEventListener((status, message) => seen.Add(status + " " + message));
+        var host = new GameObject("host").AddComponent<CoroutineMgr>();
+        host.StartCoroutine(NetTools.HttpGetConnectEx<UserData>("/get", null));
+        host.StartCoroutine(NetTools.HttpPostConnectEx<UserData>("/post", "{}", null));
+        Host.Wait(0.5f);
+        Assert.Equal(new[] { "500 busy", "500 busy" }, seen);
     }
 
     class Probe : IState

@@ -73,5 +73,9 @@ public class SettingsTests : Harness
         Tap("Voice_button");
         Tap("Voice_button");
         Assert.Equal("AudioOpen", Find("Voice_button").GetComponent<Image>().sprite.name);
+
+        var audio = Single<AudioManger>.Instance;
+        Assert.Equal(2, audio.GetComponents<AudioSource>().Length);     // its background and effect sources
+        audio.PlayEffectAudio(AudioType.right_Audio, Find("Voice_button").GetComponent<Button>());
     }
 }
