@@ -38,8 +38,8 @@ public class CircleGuide : GuideBase
         base.Update();
         if (isScaling)
         {
-            // Lerp clamps timer to 0..1, so the circle settles at r without the radius padding.
-            material.SetFloat("_Slider", Mathf.Lerp(scaleR, r, timer));
+            // Lerp clamps timer to 0..1, so the circle settles at r plus the radius padding.
+            material.SetFloat("_Slider", Mathf.Lerp(scaleR, r + radius, timer));
         }
     }
 }

@@ -162,14 +162,14 @@ public class GameSuceessPanel : BasePanel
             if (SingletonTemplate<NetDataManager>.Instance.user.power_live > 0)   //体力大于0 才可以挑战
             {
                 //挑战新关卡
+                // Set before the request, so taps before the server replies are blocked too.
+                isShowAnimation = true;
                 SingletonTemplate<NetDataManager>.Instance.GetStageInfo((StageInfo info) =>
                 {
                     // Both the unlocked and current level take the server's stage number.
                     Single<GameManager>.Instance.UnLockLevel = Single<GameManager>.Instance.CurrentLevel = info.stage_num;
                     // Expects the stamina panel opened in OnEnter to still be there.
                     Single<PanelMgr>.Instance.GetPanel<UIPhysicalPanel>().ShowFlyAnimation(m_Ctrl.pos.position, GotoNextLevel);
-                    // Set inside the callback, so taps before the server replies are not blocked.
-                    isShowAnimation = true;
                 });
             }
             else

@@ -110,7 +110,7 @@ public class GuidePanel : BasePanel
 
     private void GuideOne()
     {
-       
+        shi.gameObject.SetActive(true);
     }
     private void GuideTwo() {
         shi.gameObject.SetActive(false);

@@ -79,14 +79,16 @@ public class IdiomGame : MonoBehaviour
     public bool TheIdiomIsError = false;
 
 
+    private Camera m_Camera;
+
     /// <summary>
-    /// Looks up SceneCamera by name on every read, so a scene without that object throws on the
-    /// first input.
+    /// Unless one is set, looks up SceneCamera by name on every read, so a scene without that
+    /// object throws on the first input.
     /// </summary>
     public Camera camera
     {
-        get => GameObject.Find("SceneCamera").GetComponent<Camera>();
-        set => camera = value;
+        get => m_Camera != null ? m_Camera : GameObject.Find("SceneCamera").GetComponent<Camera>();
+        set => m_Camera = value;
     }
 
 
@@ -276,14 +278,15 @@ public class IdiomGame : MonoBehaviour
                 }
             }
             // Accepts the tile when its source index matches the cell or its text matches the
-            // required character, so duplicate characters can go in either slot.
+            // required character, so duplicate characters can go in either slot; only the cell it
+            // was placed in is then marked correct.
             if (_GridIndex == _trueIndex || EmptyWordString == wordString)
             {
                 for (int i = 0; i < item.Key.Length; i++)
                 {
                     if (item.Value[i].CanClickGrid)
                     {
-                        if (item.Value[i].TrueIndex == _trueIndex || item.Value[i].NeedString == wordString)
+                        if (item.Value[i].TrueIndex == _GridIndex)
                         {
                             if (!item.Value[i].IsEmpty)
                             {
@@ -565,7 +568,7 @@ public class IdiomGame : MonoBehaviour
     public void GetInput()
     {
         // Taps on UI are ignored so buttons over the board do not also select cells.
-        if (EventSystem.current.IsPointerOverGameObject())  //如果点击的是UI物体则不发射射线
+        if (EventSystem.current.IsPointerOverGameObject() || (Input.touchCount > 0 && EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId)))  //如果点击的是UI物体则不发射射线
         {
             return;
         }
@@ -612,7 +615,7 @@ public class IdiomGame : MonoBehaviour
         }
         else
         {
-            if (Input.touchCount == 1) //当用户只有一个手指
+            if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Began) //当用户只有一个手指
             {
                 RaycastHit hit;
                 if (Physics.Raycast(camera.ScreenPointToRay(Input.GetTouch(0).position), out hit))
@@ -677,8 +680,12 @@ public class IdiomGame : MonoBehaviour
                 item.Word_TMP.color = Color.black;
             }
         }
-        // The cell rejoins the fillable list and becomes the only selected cell.
-        EmptyWordList.Add(wordTemp);
+        // The cell rejoins the fillable list (once: a wrong cell may still be in it) and becomes
+        // the only selected cell.
+        if (!EmptyWordList.Contains(wordTemp))
+        {
+            EmptyWordList.Add(wordTemp);
+        }
         wordTemp.Word_SpriteRender.sprite = wordTemp.BaseSprite;
         wordTemp.Word_TMP.text = " ";
         wordTemp.IsEmpty = true;
@@ -708,6 +715,8 @@ public class IdiomGame : MonoBehaviour
         EmptyWordList[i].Word_TMP.text = wordTemp.Word_TMP.text;
 
         EmptyWordList[i].IsEmpty = false;
+        // A tile may replace a right one; the check below marks the cell right again if so.
+        EmptyWordList[i].IsTrue = false;
         EmptyWordList[i].Word_SpriteRender.sprite = EmptyWordList[i].NoTrueSprite;
 
         IsIdiomSuceess(EmptyWordList[i].TrueIndex, EmptyWordList[i].NeedString, wordTemp.TrueIndex, wordTemp.Word_TMP.text.ToString());

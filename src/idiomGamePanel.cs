@@ -51,15 +51,16 @@ public class idiomGamePanel : BasePanel
     public void InitRedPacket_SliderValue()
     {
         float _value = 0;
-        // Odd levels start at 0.5 and even levels at -0.5, which the slider clamps to its minimum.
-        // For example, level 3 gives 1 - 1 - 0.5 = 0.5, and level 4 gives 1 - 0 - 0.5 = -0.5.
+        // Even levels start at 0.5 and odd levels at -0.5, which the slider clamps to its minimum.
+        // For example, level 3 gives 1 - 1 - 0.5 = -0.5, and level 4 gives 1 - 0 - 0.5 = 0.5.
         _value = 1 - Single<GameManager>.GetInstance().CurrentLevel % 2 -0.5f;
-        // Level 1 always starts empty instead of at 0.5.
+        // Level 1 always starts empty.
         if (Single<GameManager>.GetInstance().CurrentLevel == 1)
         {
             _value = 0;
         }
         m_Ctrl.RedPacket_Slider.value = _value;
+        CurrentSliderValue = m_Ctrl.RedPacket_Slider.value;
     }
 
 
@@ -82,8 +83,8 @@ public class idiomGamePanel : BasePanel
     }
     public void UpsetIdiom()
     {
-        // Reshuffling restores the saved progress, which is only ever set to 0 after a server
-        // request.
+        // Reshuffling empties the board, so the bar goes back to the level's starting progress (0
+        // once the bar's reward was asked for).
         m_Ctrl.RedPacket_Slider.value = CurrentSliderValue;
         EventManager.OnCallUpsetWord.BroadcastMessage();
 

@@ -94,6 +94,52 @@ public class IdiomLevelTests : Harness
     }
 
     [Fact]
+    public void ATakenBackCellIsListedOnceSoTheLastTileGoesToTheLastBlank()
+    {
+        Start();
+        Touch(0, -2); Touch(2, -2);                               // 蛇, then 足 wrongly in 弓's cell
+        Host.Wait(1);
+        Touch(3, 5); Touch(3, 4);                                 // both taken back
+        Touch(3, 5); Touch(1, -2); Touch(2, -2);                  // 弓 and 足 in their cells
+        Assert.True(At(3, 4).IsSelecting);
+        Assert.False(At(3, 5).IsSelecting);
+        Touch(0, -2);
+        Host.Wait(1);
+        Assert.NotNull(Find("GameSuceessPanel"));
+    }
+
+    [Fact]
+    public void ARightCellOverwrittenWithAWrongTileNoLongerCountsAsRight()
+    {
+        Start();
+        Touch(3, 5); Touch(2, -2);                                // 足 wrongly in 弓's cell
+        Touch(0, -2); Host.Wait(1);                               // 蛇 right, 杯弓蛇影 flagged
+        Touch(1, -2); Host.Wait(1);                               // 弓 over 蛇
+        Touch(3, 5); Touch(5, 4); Touch(2, -2);                   // 足 back, into its own cell
+        Assert.Equal("弓", At(3, 4).Word_TMP.text);
+        Assert.NotEqual("True", At(5, 4).Word_SpriteRender.sprite.name);
+        Assert.Equal(0f, Bar);
+    }
+
+    [Fact]
+    public void ACorrectTileDoesNotMarkAnotherWrongCellThatNeedsTheSameCharacter()
+    {
+        var file = System.IO.Path.Combine(Resources.Root, "IdomsLevel_Data/Data/level_13.json");
+        System.IO.File.WriteAllText(file, "[{\"idiomId\":1,\"grids\":[15,24,33,42],\"selectedGrids\":[0,1,0,1]},\n"
+            + "{\"idiomId\":2,\"grids\":[11,20,29,38],\"selectedGrids\":[0,1,1,0]}]");   // 蛇 is a blank in both idioms
+        try
+        {
+            Start(13);
+            Touch(3, 2); Fill("足");                              // wrong in 杯弓蛇影's 蛇 cell
+            Touch(2, 6); Fill("蛇");                              // right in 画蛇添足's
+            Fill("弓");
+            Assert.Equal("NoTrue", At(3, 2).Word_SpriteRender.sprite.name);
+            Assert.Equal(0f, Bar);
+        }
+        finally { System.IO.File.Delete(file); }
+    }
+
+    [Fact]
     public void ReshuffleEmptiesTheBoardAndKeepsTheTiles()
     {
         Start(3);
@@ -109,6 +155,19 @@ public class IdiomLevelTests : Harness
         foreach (var ch in new[] { "蜜", "釜", "剑", "舟" }) Fill(ch);
         Host.Wait(1);
         Assert.NotNull(Find("GameSuceessPanel"));
+    }
+
+    [Fact]
+    public void ReshuffleTakesTheBarBackToTheLevelsStart()
+    {
+        Start(2);
+        Fill("公"); Touch(4, 5); Fill("龙");
+        Assert.Equal(0.75f, Bar);
+        Tap("ReStart_button");
+        Assert.Equal(0.5f, Bar);
+        Fill("公"); Touch(4, 5); Fill("龙"); Fill("睛");
+        Host.Wait(1);
+        Assert.NotNull(Find("GetRedPacketPanel"));
     }
 
     [Fact]
@@ -170,6 +229,22 @@ public class IdiomLevelTests : Harness
         Assert.Null(Find("GameScene(Clone)"));
         Assert.Equal(3, Single<GameManager>.Instance.CurrentLevel);
         Assert.Equal(3, Server.Stage);
+        NoErrors();
+    }
+
+    [Fact]
+    public void NextTappedTwiceBeforeTheStageReplyStartsTheLevelOnce()
+    {
+        Start();
+        Touch(0, -2); Touch(1, -2); Touch(2, -2);
+        Host.Wait(1);
+        var next = Find("btnNext");
+        Host.Tap(next); Host.Tap(next);                           // the reply comes a frame later
+        int events = 0;
+        EventManager.OnNextLevel.AddEventListener(() => events++);
+        Host.Wait(2);
+        Assert.Equal(1, events);
+        Assert.Equal(8, SingletonTemplate<NetDataManager>.Instance.user.power_live);
         NoErrors();
     }
 

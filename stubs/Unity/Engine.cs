@@ -49,7 +49,7 @@ namespace UnityEngine
         public static int width = 1080, height = 1920;
     }
 
-    public struct Touch { public Vector2 position; public TouchPhase phase; }
+    public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     /// <summary>The host sets the mouse for one frame (see Host.Touch).</summary>
