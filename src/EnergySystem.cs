@@ -172,11 +172,12 @@ public class EnergySystem : Single<EnergySystem>
 
         bool isE = false;
         bool iszero = false;
-        // Above fifteen nines the string is taken to be in E notation, such as
+        // Above fifteen nines the string is written with fifteen digits, so in E notation, such as
         // "1.23456789012346E+15".
         if (Allcount > 999999999999999)
         {
             isE = true;
+            Allnum = Allcount.ToString("G15");
         }
         int lenght, suoyins;
         string unit;
@@ -185,13 +186,14 @@ public class EnergySystem : Single<EnergySystem>
         string last;
         if (isE)
         {
-            int leng = Allnum.Length;
+            int leng = Allnum.IndexOf("E");
             // Digit count is the exponent plus one: E+15 gives 16, so "1.23aa".
-            lenght = int.Parse(Allnum.Substring(leng - 2, 2)) + 1;
+            lenght = int.Parse(Allnum.Substring(leng + 1)) + 1;
             if (Allnum.Contains("."))
             {
-                // Drops the point after the first digit, leaving only mantissa digits in front.
-                Allnum = Allnum.Remove(1, 1);
+                // Keeps only the mantissa digits, without the point and padded with zeros, so the
+                // two decimals below are digits.
+                Allnum = Allnum.Remove(leng).Remove(1, 1).PadRight(5, '0');
             }
             else
             {
@@ -241,7 +243,7 @@ public class EnergySystem : Single<EnergySystem>
         }
         if (iszero)
         {
-            Allnum = (10 * i).ToString() + unit;
+            Allnum = Math.Pow(10, i - 1).ToString() + unit;
         }
         return Allnum;
     }

@@ -761,11 +761,10 @@ public class GuideNetCenter : Single<GuideNetCenter>
     /// <param name="Failcallback"></param>
     public void GetTimeReward(Action<GetTimeRe> callback, Action Failcallback)
     {
-        // Failcallback is never invoked; a failed request calls neither callback.
         StartCoroutine(NetTools.HttpGetConnect<GetTimeRe>("/new_phrase/servant/gain_logout_source", (msg) =>
         {
             callback?.Invoke(msg);
-        }));
+        }, str => Failcallback?.Invoke()));
     }
 
     //登出获得双倍奖励
@@ -774,7 +773,7 @@ public class GuideNetCenter : Single<GuideNetCenter>
         StartCoroutine(NetTools.HttpGetConnect<GetTimeRe>("/new_phrase/servant/gain_double_source", (msg) =>
         {
             callback?.Invoke(msg);
-        }));
+        }, str => Failcallback?.Invoke()));
     }
 
 

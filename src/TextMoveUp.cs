@@ -33,6 +33,9 @@ public class TextMoveUp : MonoBehaviour {
     public void Mvoe()
     {
         gameObject.SetActive(true);
+        // Tweens of the previous call are stopped, so they cannot fade or move the reset label.
+        transform.DOKill();
+        text1.DOKill();
 
         end = false;
         text1.alpha = 1;

@@ -31,6 +31,9 @@ public class ServantScreensTests : Harness
         Assert.Equal(new[] { 1 }, Server.Industries);
         Assert.Equal("产业升级为茶馆", TextOf("UpHouse/Name"));
         Assert.Equal("收益速度+20/秒", TextOf("UpHouse/Rate"));
+        Single<PanelMgr>.Instance.GetPanel<Industy>().OnInit();      // reloading the list shows the upgrade
+        Host.Wait(2);
+        Assert.False(Find("IndustPanel/List").transform.GetChild(0).Find("Row/Btn/off").gameObject.activeSelf);
         var gs = Single<PanelMgr>.Instance.GetPanel<GuideSystem>().mCtrl;
         Assert.Same(gs.SpritesOfBG[1], gs.imageHouse.sprite);
         Tap("UpHouse/Close");
@@ -76,6 +79,9 @@ public class ServantScreensTests : Harness
         Assert.Equal("2/2", TextOf("TaskSlot(Clone)/Row/Rate"));
         Assert.Equal("4/6", TextOf("TaskSlot(Clone)/Row/Rate", 3));
         Assert.Equal(4 / 6f, Find("TaskSlot(Clone)/Row/Slider", 3).GetComponent<UnityEngine.UI.Slider>().value);
+        Single<PanelMgr>.Instance.GetPanel<Task>().OnInit();         // reloading the list plays every row again
+        Host.Wait(1);
+        Assert.Equal(0, Find("TaskSlot(Clone)/Row", 3).transform.localPosition.y);
         Tap("Row/Btn/NoDone", 2);
         Host.Wait(0.5f);
         Assert.Contains("任务回调奖励:200", Logs);

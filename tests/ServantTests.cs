@@ -46,6 +46,29 @@ public class ServantTests : Harness
         NoErrors();
     }
 
+    [Theory]
+    [InlineData(1.5e15, "1.50aa")]
+    [InlineData(1e16, "10aa")]
+    [InlineData(1e100, "10Cc")]
+    public void EnergyOfSixteenDigitsAndMoreShowsItsLeadingDigitsAndUnit(double energy, string shown)
+    {
+        Server.Energy = energy;
+        Open();
+        Assert.Equal(shown + "  0/秒", TextOf("QuickBuy/Energy"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void ReenteringTheScreenOnItsKeptObjectLeavesOneHandlerAButton()
+    {
+        Open();
+        Single<PanelMgr>.Instance.RemoveAll();                     // exits every panel but keeps their objects
+        Tap("Recruit_Button");
+        Host.Wait(0.5f);
+        Tap("GuidSystem/Audio");
+        Assert.Equal("AudioClose", Find("GuidSystem/Audio").GetComponent<Image>().sprite.name);
+    }
+
     [Fact]
     public void QuickBuyAndAShopCardChargeTheirPriceAndPlaceTheirLevelInTheFirstEmptySlot()
     {
@@ -82,6 +105,7 @@ public class ServantTests : Harness
         Tap("QuickBuy/Buy");
         Host.Wait(0.5f);
         Assert.Contains(toast, Toasts);
+        Assert.Equal(servants < 12, Logs.Exists(l => l.Contains("servant_store_records")));   // a full board asks no buy
         Assert.Equal(servants, Server.Slots.Count(l => l > 0));
         Assert.Equal(energy, Server.Energy);
         Assert.Equal(energy, Energy);
@@ -131,13 +155,16 @@ public class ServantTests : Harness
     }
 
     [Fact]
-    public void MergingAtTheTopLevelIsRefused()
+    public void MergingAtTheTopLevelIsRefusedButSwappingWithAnotherLevelIsNot()
     {
-        Open(11, 11);
+        Open(11, 11, 3);
         Drag(0, "Slot (1)/GuidItem(Clone)");
         Assert.Contains("当前已经满级", Toasts);
         Assert.Equal("11", Level(0));
         Assert.Equal("11", Level(1));
+        Drag(0, "Slot (2)/GuidItem(Clone)");
+        Assert.Equal("3", Level(0));
+        Assert.Equal("11", Level(2));
     }
 
     [Fact]

@@ -61,6 +61,8 @@ namespace ValnoRio
                 });
                 yield return new WaitForSeconds(scaleTime);
                 uop.Mvoe();
+                // The grow tween still runs; it is stopped so the shrink alone sets the scale.
+                transform.DOKill();
                 transform.DOScale(Vector3.one, scaleTime);
                 textmeshProdution.text = "+" + Single<EnergySystem>.Instance.Numdispose(curProduct);
                 // curProduct changes only in GetData and AddLevel, so each tick pays the current
@@ -204,7 +206,9 @@ namespace ValnoRio
             }
             if (eventData.pointerCurrentRaycast.gameObject.CompareTag("Grid"))
             {
-                if(this.guideData.id >= ReadJson.Instance.GuideJson.info.Count-1)
+                // Only a merge at the top level is refused; a different level still swaps below.
+                if(this.guideData.id >= ReadJson.Instance.GuideJson.info.Count-1
+                    && eventData.pointerCurrentRaycast.gameObject.GetComponent<GuidItem>().guideData.id == this.guideData.id)
                 {
                     transform.SetParent(parent, false);
                     transform.localPosition = Vector3.zero;

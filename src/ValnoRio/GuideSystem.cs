@@ -91,22 +91,22 @@ namespace ValnoRio
         void InitT()
         {
             curPlayerGuideLevel = new GuideData();
-            // Listeners are added on every OnEnter, so re-entering the panel stacks duplicate
-            // handlers.
-            mCtrl.backBtn.onClick.AddListener(ReturnMainPanel);//返回主界面
-            mCtrl.settingTbn.onClick.AddListener(() =>
+            // Listeners are set on every OnEnter, each replacing the last, so a re-entered panel
+            // keeps one handler a button.
+            mCtrl.backBtn.AddListener(ReturnMainPanel);//返回主界面
+            mCtrl.settingTbn.AddListener(() =>
             {
                 Single<PanelMgr>.GetInstance().ShowPanel(new SettingPanel(), null);
             });
-            mCtrl.trunTableBtn.onClick.AddListener(() =>
+            mCtrl.trunTableBtn.AddListener(() =>
             {
                 Single<PanelMgr>.GetInstance().ShowPanel(new TrunTableSys(), null);
                 ReturnMainPanel();
             });
-            mCtrl.ShopBtn.onClick.AddListener(() => {
+            mCtrl.ShopBtn.AddListener(() => {
                 Single<PanelMgr>.GetInstance().ShowPanel(new ShopSystem(), null);
             });//打开商店
-            mCtrl.upSpeedBtn.onClick.AddListener(() => {
+            mCtrl.upSpeedBtn.AddListener(() => {
                 // While the countdown is running, the speed-up popup is not opened again.
                 if (IsUpspeed)
                 {
@@ -116,20 +116,20 @@ namespace ValnoRio
                     Single<PanelMgr>.GetInstance().ShowPanel(new EarnExtraEnergy(), null);
 
             });//能量加速
-            mCtrl.industyBtn.onClick.AddListener(() =>
+            mCtrl.industyBtn.AddListener(() =>
             {
                 Single<PanelMgr>.GetInstance().ShowPanel(new Industy(), null);
             });
-            mCtrl.aduioBtn.onClick.AddListener(() =>
+            mCtrl.aduioBtn.AddListener(() =>
             {
                 mCtrl.aduioBtn.image.sprite = Single<AudioManger>.Instance.ChangeAudioState();
             });
 
-            mCtrl.tutorialBtn.onClick.AddListener(() =>
+            mCtrl.tutorialBtn.AddListener(() =>
             {
                 Single<PanelMgr>.GetInstance().ShowPanel(new UItutorialPanel(), null);
             });
-            mCtrl.taskBtn.onClick.AddListener(() =>
+            mCtrl.taskBtn.AddListener(() =>
             {
                 Single<PanelMgr>.GetInstance().ShowPanel(new Task(), null);
             });
@@ -276,26 +276,26 @@ namespace ValnoRio
         /// </summary>
         public void BuyGuide(int id, Action<BuyData> action = null)
         {
-            // The server charges first; the slot is looked for only after success, so with no
-            // empty slot the purchase is still made but no guard is placed.
+            // The empty slot is looked for before the server charges, so with none nothing is
+            // bought.
+            Slot curSlot = GetSlot();
+            if (curSlot == null)
+            {
+                UITools.OpenUIFlapScreen("当前格子已经满了，请合成");
+                return;
+            }
             Single<EnergySystem>.Instance.BuyGuid(id, msg =>
             {
                 Debug.Log("Servant:" + id+ msg.success);
 
                 if (msg.success)
                 {
-                    Slot curSlot = GetSlot();
-                    if (curSlot == null)
-                    {
-                        UITools.OpenUIFlapScreen("当前格子已经满了，请合成");
-                        return;
-                    }
-                    // An id of -1 means buy the default level: 0 below max level 4, otherwise
+                    // An id of -1 means buy the default level: 1 up to max level 4, otherwise
                     // MaxLevel - 4.
                     if (id == -1)
                     {
-                        if (MaxLevel < 4)
-                            curPlayerGuideLevel.id = 0;
+                        if (MaxLevel <= 4)
+                            curPlayerGuideLevel.id = 1;
                         else
                             curPlayerGuideLevel.id = MaxLevel - 4;
                     }

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace ValnoRio
 {
     /// <summary>
-    /// Industry panel: loads the owned industries, builds one slot per entry on the first open,
+    /// Industry panel: loads the owned industries, builds a slot for each entry that has none yet,
     /// then starts their entrance animations one per Handle call.
     /// </summary>
     public class Industy : BasePanel , MoveTest
@@ -70,21 +70,21 @@ namespace ValnoRio
         {
             GetNetData(()=> {
                 mCtrl.parent.transform.localPosition = Vector3.zero;
-                // Slots are built only once. On later opens the existing moveGo entries are
-                // repositioned and replayed with the old data.
-                if (moveGo.Count == 0)
+                // A slot is built once for each industry. On later opens the existing moveGo entries
+                // are repositioned and replayed with the new data.
+                for (int i = 0; i < ListCount; i++)
                 {
-                    for (int i = 0; i < ListCount; i++)
+                    int id = getIndusty[i].industry_id;
+                    if (i == moveGo.Count)
                     {
-                        int id = getIndusty[i].industry_id;
                         GameObject temp = UnityEngine.Object.Instantiate(mCtrl.prefab);
                         temp.transform.SetParent(mCtrl.parent, false);
                         temp.transform.localPosition = Vector3.zero;
-                       temp.GetComponent<UpGradeMove>().UpMove(id,this);
                         moveGo.Add(temp.GetComponent<UpGradeMove>());
-                        temp.GetComponent<RefreshIndustySlot>().SetDAta(id, this, getIndusty[i]);
-                        temp.GetComponent<RefreshIndustySlot>().Refresh();
                     }
+                    moveGo[i].UpMove(id,this);
+                    moveGo[i].GetComponent<RefreshIndustySlot>().SetDAta(id, this, getIndusty[i]);
+                    moveGo[i].GetComponent<RefreshIndustySlot>().Refresh();
                 }
 
                 foreach (var item in moveGo)

@@ -55,20 +55,20 @@ namespace ValnoRio
           
             Single<GuideNetCenter>.Instance.GetTask((msg) => {
                 getTask = msg;
-                // Rows are built only once; later calls reuse them and only refresh their data.
-                if (moveGo.Count == 0)
+                // A row is built once for each task; later calls reuse them and give them the new data.
+                ListCount = getTask.data.Length;//请求的数据进行初始化
+                for (int i = 0; i < ListCount; i++)
                 {
-                    ListCount = getTask.data.Length;//请求的数据进行初始化
-                    for (int i = 0; i < ListCount; i++)
+                    int taskID = getTask.data[i].task_id;//拿到任务的id号
+                    if (i == moveGo.Count)
                     {
-                        int taskID = getTask.data[i].task_id;//拿到任务的id号
                         GameObject prefab = GameObject.Instantiate(mCtrl.prefab);//拿到第一个任务预制体
                         prefab.transform.SetParent(mCtrl.parent, false);//放到盒子里
                         prefab.transform.localPosition = Vector3.zero;//调整位置
-                        prefab.GetComponent<UpGradeMove>().UpMove(taskID, this);//调整文本以及spotID
                         moveGo.Add(prefab.GetComponent<UpGradeMove>());
-                        prefab.GetComponent<RefreshTask>().SetDAta(taskID, getTask.data[i], this);
                     }
+                    moveGo[i].UpMove(taskID, this);//调整文本以及spotID
+                    moveGo[i].GetComponent<RefreshTask>().SetDAta(taskID, getTask.data[i], this);
                 }
                
                   // Every row is put back below its place at distance 300, moving at speed 1300.
@@ -78,7 +78,8 @@ namespace ValnoRio
                     item.SetPos(dis, speed);
                     item.GetComponent<RefreshTask>().Refresh();
                 }
-                // index is not reset, so reopening starts after the rows already played.
+                // index starts again at the first row, so reopening plays every row.
+                index = 0;
                 Handle();//播放动画
             });
         }

@@ -25,14 +25,18 @@ namespace ValnoRio
         private void Start()
         {
             guideSystem = Single<UIMGR>.Instance.GetSystem(PanelSystem.guideSystem);          
-            // Subscribed on every enter and never removed, so repeated entries run LevelADdd
-            // several times.
+            // Subscribed on every enter and removed again in OnExit, so LevelADdd runs once.
             guideSystem.addLevelAction += LevelADdd;
-            mCtrl.close.onClick.AddListener(() => { mCtrl.panel.SetActive(false); }); 
-            mCtrl.AdBtn.onClick.AddListener(()=> {
+            mCtrl.close.AddListener(() => { mCtrl.panel.SetActive(false); }); 
+            mCtrl.AdBtn.AddListener(()=> {
                 Debug.Log("观看广告");
                 Single<GuideNetCenter>.Instance.GetUpGuideRewardPos(true,(GuideUpGrade msg)=> { mCtrl.panel.SetActive(false); Debug.Log("升级广告回调内容,领取家丁升级奖励" + msg.data.reward); } );
             });
+        }
+        public override void OnExit()
+        {
+            base.OnExit();
+            guideSystem.addLevelAction -= LevelADdd;
         }
         private void LevelADdd()
         {
