@@ -43,9 +43,15 @@ public class BonusRainy : BasePanel
         Single<PanelMgr>.Instance.RemovePanel(this.thisPanel);
     }
 
+    public override void OnExit()
+    {
+        base.OnExit();
+        EventManager.OnCommonCashPanelOver.RemoveListener(Exit);
+    }
+
     private void Start()
     {
-        // Closes this panel when the shared cash panel finishes.
+        // Closes this panel when the shared cash panel finishes; OnExit removes the listener.
         EventManager.OnCommonCashPanelOver.AddEventListener(Exit);
 
         mCtrl.startBtn.onClick.AddListener(() =>
@@ -94,7 +100,7 @@ public class BonusRainy : BasePanel
 
     IEnumerator SliderSet()
     {
-        for (float i=1;i>0;i-= 0.2f)
+        for (float i=1;i>0.1f;i-= 0.2f)
         {
             mCtrl.slider.value = i;
             yield return new WaitForSeconds(1);

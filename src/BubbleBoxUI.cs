@@ -23,9 +23,8 @@ public class BubbleBoxUI : MonoBehaviour
     }
     public void MoveLoop()
     {
-        // The integer overload of Random.Range excludes its maximum, so y is only -1 or 0 and the
-        // jitter only ever moves down.
-        float y = Random.Range(-1, 1);
+        // The integer overload of Random.Range excludes its maximum, so y is -1, 0 or 1.
+        float y = Random.Range(-1, 2);
 
         if (transform.localPosition.y > 150.0f && y > 0)
         {
@@ -36,7 +35,7 @@ public class BubbleBoxUI : MonoBehaviour
             y = -y;
         }
 
-        // Outbound movement uses world x, while the return compares with the starting local
+        // Outbound movement uses world x; the return compares local x with the starting local
         // position.
         if (transform.position.x < 2000.0f && RightToLeft == false)
         {
@@ -47,7 +46,7 @@ public class BubbleBoxUI : MonoBehaviour
             RightToLeft = true;
         }
 
-        if (transform.position.x > InitTransfrom.x && RightToLeft == true)
+        if (transform.localPosition.x > InitTransfrom.x && RightToLeft == true)
         {
             transform.position = new Vector3(transform.position.x - Time.deltaTime * Speed, transform.position.y + y, 0);
         }

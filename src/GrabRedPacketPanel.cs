@@ -32,22 +32,22 @@ public class GrabRedPacketPanel : BasePanel
     }
 
     /// <summary>
-    /// Rotates the hand to 20 degrees on z over one second. When that finishes, the envelope pulse
-    /// starts, and the two methods keep calling each other.
+    /// Rotates the hand to 20 degrees on z over one second and back over the next. When that
+    /// finishes, the envelope pulse starts, and the two methods keep calling each other.
     /// </summary>
     private void ShakeFigure()
     {
         
-        Hand_image.transform.DORotateQuaternion(Quaternion.Euler( new Vector3(0, 0, 20)), 1f);
-        Hand_image.transform.DORotateQuaternion(Quaternion.Euler(new Vector3(0, 0,20)), 1f).OnComplete(RedPaceketZoom);
+        Hand_image.transform.DORotateQuaternion(Quaternion.Euler( new Vector3(0, 0, 20)), 1f).OnComplete(() =>
+            Hand_image.transform.DORotateQuaternion(Quaternion.identity, 1f).OnComplete(RedPaceketZoom));
 
     }
     private void RedPaceketZoom()
     {
-        // Both scale tweens start together on the same transform. The second one finishing after
-        // one second restarts the hand rotation.
-        RedPacket_button.transform.DOScale(1.1f, 1f);
-        RedPacket_button.transform.DOScale(1f, 1f).OnComplete(ShakeFigure);
+        // The button grows to 1.1 over one second and shrinks back over the next; then the hand
+        // rotation starts again.
+        RedPacket_button.transform.DOScale(1.1f, 1f).OnComplete(() =>
+            RedPacket_button.transform.DOScale(1f, 1f).OnComplete(ShakeFigure));
 
     }
 }

@@ -17,7 +17,7 @@ public class RankPanel : BasePanel
         this.UITool.GetOrAddComponentInChildren<Button>("RankPanel").onClick.AddListener(
                 () => { Single<PanelMgr>.GetInstance().RemovePanel(thisPanel); }
             );
-        Leve_toggle = this.UITool.GetOrAddComponentInChildren<Toggle>("Money_toggle");
+        Leve_toggle = this.UITool.GetOrAddComponentInChildren<Toggle>("Leve_toggle");
         Money_toggle = this.UITool. GetOrAddComponentInChildren<Toggle>("Money_toggle");
     }
 }

@@ -116,11 +116,13 @@ public class RedPacketGamePanel : BasePanel
     /// 每秒减去0.2计时，直到为0
     /// </summary>
     private void IsOver() {
-        // Starting from 1, the value reaches 0 after five ticks. Then spawning stops and
-        // GetRedPacketPanel opens one second later; before that, each tick schedules the next.
+        // Starting from 1, the value reaches 0 after five ticks (the float remainder is set to 0).
+        // Then spawning stops and GetRedPacketPanel opens one second later; before that, each tick
+        // schedules the next.
         Time_Slider.value -= 0.2f;
-        if (Time_Slider.value == 0)
+        if (Time_Slider.value < 0.1f)
         {
+            Time_Slider.value = 0;
             StopCreateRedPacket = true;
             Single<TimeTool>.GetInstance().TimeOutCallFun(1f,GameOver);
         }

@@ -38,9 +38,8 @@ public class RedPacketRainIUI : MonoBehaviour
 
     private void FallDown()
     {
-        // Compares world y with Bottom, which was worked out in local-style units from the screen
-        // height.
-        if (transform.position.y > Bottom)
+        // Compares local y with Bottom, which was worked out in local units from the screen height.
+        if (transform.localPosition.y > Bottom)
         {
             // Speed is taken per frame, not per second, so the fall rate follows the frame rate.
             transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - Speed, transform.localPosition.z);

@@ -72,8 +72,8 @@ public class RotateGo : MonoBehaviour
         if (allTime >= speedUpTime && curState == RollState.SpeedUp)
         {
             curState = RollState.SpeedDown;
-            // Lerping starts from the current on-screen angle, turned into the same clockwise
-            // sense as endAngle, so the wheel does not jump.
+            // Lerping starts from the current on-screen angle (0 to 360, never below endAngle), so
+            // the wheel does not jump and goes on clockwise.
             tempAngle = GetTempAngle();
             
 
@@ -127,7 +127,7 @@ public class RotateGo : MonoBehaviour
     float GetTempAngle()
     {
         Debug.Log("RollPanel.eulerAngles.z: " + RollPanel.eulerAngles.z);
-        return (360 - RollPanel.eulerAngles.z) % 360;
+        return RollPanel.eulerAngles.z;
     }
     public void CloseResultUI()
     {
@@ -135,7 +135,7 @@ public class RotateGo : MonoBehaviour
     }
     void RestRollPanel()
     {
-        RollPanel.rotation = new Quaternion(0,0,0,0);
+        RollPanel.rotation = Quaternion.identity;
         curState = RollState.None;
     }
 }

@@ -59,9 +59,10 @@ public class UIPhysicalPanel : BasePanel
     {
         m_Ctrl.tmpStrength.text = SingletonTemplate<NetDataManager>.Instance.user.power_live.ToString();
 
-        // Ten counts as full: only below it is the refill countdown shown.
+        // Ten counts as full: only below it is the refill countdown shown, and a running one stops.
         if (SingletonTemplate<NetDataManager>.Instance.user.power_live >= 10) //体力满时
         {
+            scheduler?.StopScheduler();
             m_Ctrl.tmpFull.SetActiveEx(true);
             m_Ctrl.tmpTime.SetActiveEx(false);
         }

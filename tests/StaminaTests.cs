@@ -74,6 +74,23 @@ public class StaminaTests : Harness
     }
 
     [Fact]
+    public void AFullReplyEndsTheRunningCountdown()
+    {
+        TieClock();
+        Server.Lives = 9;
+        Server.LivesSince = Server.Now().AddSeconds(-1100);   // 100 s to the next life
+        Launch();
+        Server.Lives = 10;                                     // e.g. the wheel's stamina prize
+        Single<PanelMgr>.Instance.ShowPanel<UIPhysicalPanel>();   // the bar shown again asks for the power
+        Host.Wait(1);
+        for (int f = 0; f < 110 * 30; f++)                     // past the old countdown's end
+        {
+            Host.Frame();
+            Assert.Equal("10", TextOf("UIPhysical/Physical_Button/Count"));
+        }
+    }
+
+    [Fact]
     public void TenLivesShowFullWithoutACountdown()
     {
         Launch();

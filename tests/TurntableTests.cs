@@ -11,12 +11,20 @@ public class TurntableTests : Harness
         Host.Wait(1);
     }
 
-    /// <summary>Spins, waits for the wheel to stop and checks it stands on the sector, 45 degrees a sector, clockwise.</summary>
+    /// <summary>Spins, waits for the wheel to stop and checks it stands on the sector, 45 degrees a sector, clockwise;
+    /// each frame it turns on clockwise, never back nor a quarter turn at once as the slowdown starts.</summary>
     void Spin(int sector)
     {
         int stops = Logs.FindAll(l => l.StartsWith("获取的转盘id")).Count;
         Tap("rotateBtn");
-        for (int i = 0; i < 300 && Logs.FindAll(l => l.StartsWith("获取的转盘id")).Count == stops; i++) Host.Frame();
+        float z = Find("RollPanel").transform.eulerAngles.z;
+        for (int i = 0; i < 300 && Logs.FindAll(l => l.StartsWith("获取的转盘id")).Count == stops; i++)
+        {
+            Host.Frame();
+            float now = Find("RollPanel").transform.eulerAngles.z;
+            Assert.InRange((now - z + 540) % 360 - 180, -90f, 0f);
+            z = now;
+        }
         Host.Frame();
         float off = (Find("RollPanel").transform.eulerAngles.z + 45 * sector + 180) % 360 - 180;
         Assert.InRange(off, -1f, 1f);

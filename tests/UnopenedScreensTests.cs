@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The screens no button opens: shown by a call, each from its prefab, doing what its code says.</summary>
+/// <summary>The screens and parts no button opens: shown by a call, each from its prefab (a bubble by hand), doing what its code says.</summary>
 public class UnopenedScreensTests : Harness
 {
     static PanelMgr Panels => Single<PanelMgr>.Instance;
@@ -122,6 +122,31 @@ public class UnopenedScreensTests : Harness
         Host.Wait(3.1f);
         Assert.Null(Find("RedBagManiPanel"));
         NoErrors();
+    }
+
+    [Fact]
+    public void OnACanvasAtTheScreensCentreEnvelopesLeaveAtTheBottomAndABubbleComesBackToItsStart()
+    {
+        Launch();
+        var canvas = Find("Canvas").transform;
+        canvas.position = new Vector3(540, 960, 0);                // where Unity puts a screen-space canvas
+        var bubble = new GameObject("Bubble");
+        bubble.transform.SetParent(canvas, false);
+        bubble.AddComponent<BubbleBoxUI>();
+        Panels.ShowPanel(new GrabRedPacketPanel());
+        Tap("GrabRedPacketPanel/RedPacket_button");
+        float least = 0, most = 0;
+        for (int f = 0; f < 40 * 30; f++)
+        {
+            Host.Frame();
+            least = System.Math.Min(least, bubble.transform.localPosition.x);
+            most = System.Math.Max(most, bubble.transform.localPosition.x);
+            if (f == 8 * 30)                                        // the first envelopes are past the bottom, -1060 local
+                Assert.All(Find("Canvas/RedPacketGamePanel").GetComponentsInChildren<RedPacketRainIUI>(),
+                    p => Assert.True(p.transform.localPosition.y > -1070));
+        }
+        Assert.True(most > 2000 - 540 - 4);                         // out to x 2000 in the world
+        Assert.True(least > -4);                                    // and back to where it began
     }
 
     [Fact]
