@@ -91,9 +91,10 @@ public class EnergySystem : Single<EnergySystem>
     /// <param name="energy"></param>
     public void ChangeEnergy(double energy)
     {
-        // Pass a negative amount to spend; the shop refreshes after every change.
+        // Pass a negative amount to spend; the shop refreshes after every change while the
+        // servant screen is open (a tick may come in the frame it is left).
         EnergyCount += energy;
-        Single<PanelMgr>.Instance.GetPanel<GuideSystem>().mCtrl.shopPanel.Refresh();
+        Single<PanelMgr>.Instance.GetPanel<GuideSystem>()?.mCtrl.shopPanel.Refresh();
     }
 
     /// <summary>

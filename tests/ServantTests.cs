@@ -46,6 +46,18 @@ public class ServantTests : Harness
         NoErrors();
     }
 
+    [Fact]
+    public void LeavingInTheFrameAServantEarnsRaisesNoError()
+    {
+        Open(1);
+        double before = Energy;
+        for (int f = 0; f < 200 && Energy == before; f++) Host.Frame();   // its first earning
+        for (int f = 0; f < 89; f++) Host.Frame();                         // the next is 3 s, 90 frames, later
+        Tap("GuidSystem/Back");
+        Assert.Equal(before + 2 * 3, Energy);
+        NoErrors();
+    }
+
     [Theory]
     [InlineData(1.5e15, "1.50aa")]
     [InlineData(1e16, "10aa")]
